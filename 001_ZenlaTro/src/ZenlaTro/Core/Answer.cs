@@ -7,8 +7,6 @@ using ZenlaTro.Core.Models.Evidence;
 using Newtonsoft.Json;
 using ZenlaTro.Core;
 using Newtonsoft.Json.Serialization;
-using ZenlaTro.Core.Enums;
-using static ZenlaTro.Core.Constants;
 
 namespace ZenlaTro.Core
 {

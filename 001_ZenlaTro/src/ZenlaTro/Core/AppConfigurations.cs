@@ -75,7 +75,13 @@ namespace ZenlaTro.Core
             CymedorDemo = 25,
             Cymedor = 26,
             Ixrotro = 27,
-            Pelvevex = 28
+            Pelvevex = 28,
+            QualeNo = 29,
+            QualeNoDemo = 30,
+            RalroTia = 31,
+            DalraRen = 32,
+            DalraRenDemo = 33,
+            _Undefined = -1
         }
 
         public enum eCAMUpload
@@ -88,6 +94,12 @@ namespace ZenlaTro.Core
         {
             Legacy = 0,
             Optimised = 1,
+            Sync = 2,
+            SyncronisedMDW = 3,
+            SampleData = 4,
+            F2F = 5,
+            WEB_SERVICE = 6,
+            ZoneBasedSynch = 7,
         }
 
         public enum eCAMLocalization
@@ -109,8 +121,7 @@ namespace ZenlaTro.Core
         private static List<DBConstants.eCAMAppFlags> ActiveAppFlags = new List<DBConstants.eCAMAppFlags>();
 
         /// <summary>
-        /// Appstore is the fallback build. GeteCAMBuildFromConfigKey returns it for any unknown
-        /// key, and it is the starting value if no build is ever selected.
+        /// Appstore is the fallback build: the starting value if no build is ever selected.
         /// </summary>
         public static eCAMBuild CurrentBuild = eCAMBuild.Appstore;
 
@@ -659,7 +670,7 @@ namespace ZenlaTro.Core
 
         /// <summary>
         /// Unlike SetActiveBuildFromURL, this match is case-sensitive and exact. "cymedor" returns
-        /// Appstore, not Cymedor. Null also falls to the default. This method only returns the
+        /// _Undefined, not Cymedor. Null also falls to the default. This method only returns the
         /// build. It does not set CurrentBuild or apply any settings.
         /// </summary>
         public static eCAMBuild GeteCAMBuildFromConfigKey(string Key)
@@ -722,9 +733,9 @@ namespace ZenlaTro.Core
                     return eCAMBuild.BRIRETOR;
                 case "Zallero":
                     return eCAMBuild.Zallero;
-                // Any unknown or misspelled key silently yields Appstore rather than an error.
+                // Any unknown or misspelled key yields _Undefined, which the caller rejects.
                 default:
-                    return eCAMBuild.Appstore;
+                    return eCAMBuild._Undefined;
             }
         }
            

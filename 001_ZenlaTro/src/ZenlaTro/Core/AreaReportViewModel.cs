@@ -3,7 +3,6 @@ using System.Linq;
 using System.Net;
 
 using ZenlaTro.Core.Helpers;
-using Amoenus.PclTimer;
 using System.Text.RegularExpressions;
 using ZenlaTro.Core.Models.Evidence;
 

@@ -9,7 +9,6 @@ using System.Xml.Serialization;
 using ZenlaTro.Core.Helpers;
 using ZenlaTro.Core.Models.Evidence;
 using System.Linq.Expressions;
-using eCAM.Core.Helpers;
 
 
 

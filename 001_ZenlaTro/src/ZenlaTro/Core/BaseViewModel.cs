@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using eCAM.Core.Helpers;
+using ZenlaTro.Core.Helpers;
 
 #if __ANDROID__
 using System.Runtime.Serialization.Json;

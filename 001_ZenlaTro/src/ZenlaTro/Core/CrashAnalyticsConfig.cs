@@ -11,7 +11,8 @@ namespace ZenlaTro.Core
         {
             iOS,
             Android,
-            Widnows
+            Widnows,
+            WCF_Android = Android
         }
         /// <summary>
         /// Returns the default Android id unless a later rule replaces it, so every platform and

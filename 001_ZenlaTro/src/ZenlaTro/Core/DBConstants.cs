@@ -56,7 +56,16 @@ namespace ZenlaTro.Core
             CymedorSignOff,
             TheZenrolioSignOff,
             SortSectionsByName,
-            ShowAdvisoryComments
+            ShowAdvisoryComments,
+            NorthJalberelSignOff,
+            WalesSignOff,
+            HIDE_NS_AUDITS,
+            BetterSortedSections,
+            EACH_BED_QUESTIONNAIRE,
+            GARNOVIO,
+            IHT_SUPPORT_STAFF,
+            EnableSignOffPreview,
+            BeginAuditClearAdvisoryCommentsForArea
         }
 
 

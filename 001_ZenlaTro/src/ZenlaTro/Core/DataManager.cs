@@ -2,20 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using ZenlaTro.Core.ComplimentaryComments;
-using ZenlaTro.Core.Enumeration;
 using ZenlaTro.Core.Helpers;
 using ZenlaTro.Core.Models;
 using ZenlaTro.Core.Models.Evidence;
-using ZenlaTro.Core.Models.IncompleteAudits;
 using ZenlaTro.Core.Models.Registration;
-using ZenlaTro.Core.Models.Reports;
-using ZenlaTro.Core.Models.Reports.Domains;
-using ZenlaTro.Core.Models.Reports.Trust;
-using ZenlaTro.Core.Models.Saving;
-using ZenlaTro.Core.Models.ScoreClasses;
-using ZenlaTro.Core.Models.Services;
-using ZenlaTro.Core.Models.ValidationModel;
 using Renralia.WCF.Synapse;
 
 namespace ZenlaTro.Core

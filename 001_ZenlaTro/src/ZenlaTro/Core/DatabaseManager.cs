@@ -21,7 +21,7 @@ namespace ZenlaTro.Core
     /// methods, such as saveErrorLog, DeleteTableData, dropTables and createTables, while already
     /// holding it.
     /// </summary>
-    public class DatabaseManager : DatastoreBase
+    public class DatabaseManager : DatastoreBase, IDatabaseManager
     {
         static Mutex mut = new Mutex();
         /// <summary>
@@ -735,7 +735,7 @@ namespace ZenlaTro.Core
         /// getWardByID looks them up by. Rows are only appended, so callers clear the type with
         /// deleteTableByType first to avoid duplicates.
         /// </summary>
-        public void saveDataByType(byte[] input, DBConstants.SOAP_REQ inputType, string index)
+        public void saveDataByType(byte[] input, DBConstants.SOAP_REQ inputType, string index = null)
         {
             while (!mut.WaitOne(1000)) { }
             LastLocked = "saveDataByType";

@@ -68,7 +68,7 @@ namespace ZenlaTro.Core
 				} else {
 					// This inner check only runs when the payload is null, so it never returns
 					// false, even for zone-based sync.
-					if (AppConfigurations.SynchType == AppConfigurations.TrustAppSynchType.ZoneBasedSynch) {
+					if (AppConfigurations.SynchType == AppConfigurations.eCAMSyncronisation.ZoneBasedSynch) {
 						if (currentZoneCompressed != null)
 							return false;
 					}

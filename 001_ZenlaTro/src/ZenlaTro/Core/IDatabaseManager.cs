@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Diagnostics;
 using Newtonsoft.Json;
-using ZenlaTro.Integration;
 
 namespace ZenlaTro.Core
 {
@@ -14,7 +13,7 @@ namespace ZenlaTro.Core
     public interface IDatabaseManager
     {
         // Functions
-        void saveDataByType(Byte[] input, DBConstants.SOAP_REQ inputType, string index);
+        void saveDataByType(Byte[] input, DBConstants.SOAP_REQ inputType, string index = null);
         /// <summary>
         /// Failed re-audits are kept as a string, unlike saveDataByType, which stores bytes.
         /// </summary>

@@ -1,5 +1,3 @@
-using ZenlaTro.Core.Services;
-using ZenlaTro.Integration;
 using System;
 using System.ComponentModel;
 using System.IO;

@@ -11,16 +11,16 @@ namespace ZenlaTro.Core
         /// that address.
         /// </summary>
         void setNewURL(string url);
-        Integration.ArrayOfBase64Binary GetDataCaptureCountsForTrust(int trustId, int appId);
-        Integration.ArrayOfBase64Binary GetDataCaptureDetails(int appId, int trustId);
-        Integration.ArrayOfBase64Binary GetLastRandomAreasForTrust(int trustId, int appId);
-        Integration.ArrayOfBase64Binary GetRandomAreasForTrust(int trustId, int appId);
+        ArrayOfBase64Binary GetDataCaptureCountsForTrust(int trustId, int appId);
+        ArrayOfBase64Binary GetDataCaptureDetails(int appId, int trustId);
+        ArrayOfBase64Binary GetLastRandomAreasForTrust(int trustId, int appId);
+        ArrayOfBase64Binary GetRandomAreasForTrust(int trustId, int appId);
         /// <summary>
         /// Argument order is trustId then appId here, but GetDataCaptureDetails takes appId first.
         /// </summary>
-        Integration.ArrayOfBase64Binary GetTrustHierarchy(int trustId, int appId);
-        Integration.ArrayOfBase64Binary GetUserHierarchy(int appId);
-        Integration.ArrayOfBase64Binary GetWardHierarchy(int trustId, int appId);
+        ArrayOfBase64Binary GetTrustHierarchy(int trustId, int appId);
+        ArrayOfBase64Binary GetUserHierarchy(int appId);
+        ArrayOfBase64Binary GetWardHierarchy(int trustId, int appId);
         /// <summary>
         /// Returns the trust id held by the implementation, for use as the trustId argument above.
         /// </summary>

@@ -49,7 +49,7 @@ namespace ZenlaTro.Core
         {
             LocalisationStrings = new Dictionary<string, string>();
             // Every value other than NHS gets the RALDEZO wording.
-            if(AppConfigurations.CurrentLocalazation == AppConfigurations.eCAMLocalazation.NHS)
+            if(AppConfigurations.CurrentLocalazation == AppConfigurations.eCAMLocalization.NHS)
             {
                 NHS_Localisation();
             }

@@ -1,5 +1,4 @@
 using ZenlaTro.Core.Models;
-using ZenlaTro.Core.Logic.Class;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,5 +1,6 @@
 using System;
 using Renralia.WCF.Synapse.VM;
+using Renralia.Infection_Control_and_Prevention;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 

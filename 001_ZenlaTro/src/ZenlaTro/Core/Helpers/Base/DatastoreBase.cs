@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZenlaTro.Core.Abstract;
-using ZenlaTro.Core.Models.UI;
 using SQLite;
 using ZenlaTro.Core.Models.Domain;
 

@@ -13,8 +13,8 @@ namespace ZenlaTro.Core.Models.Registration
         /// </summary>
         public UserRegistrationResponce(InfectionControl_DemoUserRegistration res)
         {
-            this.Message = res.Message;
-            this.Registered = res.Registered;
+            this.Message = res.Messagek__BackingField;
+            this.Registered = res.Registeredk__BackingField;
         }
 
         public string Message { get; set; }
