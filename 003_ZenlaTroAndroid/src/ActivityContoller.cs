@@ -14,6 +14,7 @@ using Android.Support.V4.App;
 using Android.Content.PM;
 using Android.Views;
 using ZenlaTro.Core.Models;
+using Amoenus.PclTimer;
 using AlertDialog = Android.Support.V7.App.AlertDialog;
 using Toolbar = Android.Widget.Toolbar;
 
@@ -340,7 +341,7 @@ namespace ZenlaTro.Android
 
         public SpannableString GetAttributed_ColoredBoldTitleWithDetails(string Title, string Details
                                                                   , Color? TitleColor, Color? DetailsColor
-                                                                  , bool BoldTitle, bool BoldDetails)
+                                                                  , bool BoldTitle, bool BoldDetails = false)
         {
             SpannableString attributedText;
             // The text is Title, one space, then Details. Example: Title "Ward" and Details "3"

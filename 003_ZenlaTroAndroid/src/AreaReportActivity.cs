@@ -7,7 +7,6 @@ using ZenlaTro.Core;
 using Java.IO;
 using Environment = Android.OS.Environment;
 using Android.Content;
-using ZenlaTro.Core.DNS;
 using Android.Widget;
 using Android.Webkit;
 

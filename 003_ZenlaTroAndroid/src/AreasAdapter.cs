@@ -77,13 +77,13 @@ namespace ZenlaTro.Android
             // Any status not matched below, including a new enum value, shows as pending.
             switch (areaItem.Status)
             {
-                case AreaItem.ItemStatus.Audited:
+                case AreaItem.ItemStatus.Completed:
                     holderView.imgStatus.SetBackgroundResource(this.IMG_AUDITED);
                     break;
                 case AreaItem.ItemStatus.Skipped:
                     holderView.imgStatus.SetBackgroundResource(this.IMG_SKIPED);
                     break;
-                case AreaItem.ItemStatus.InProgress:
+                case AreaItem.ItemStatus.Incomplete:
                     holderView.imgStatus.SetBackgroundResource(this.IMG_INCOMPLETE);
                     break;
                 default:

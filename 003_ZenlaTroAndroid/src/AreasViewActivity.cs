@@ -546,7 +546,7 @@ namespace ZenlaTro.Android
             var areas = tSource.Items;
             // The percentage rule is checked first, and a failure shows the message it produced.
             // Incomplete rooms are only counted when saving audits for later is enabled.
-            var result = ViewModel.checkConditionsPercentage(ref msg, areas, ViewModel.currentWard.EntrySlot.fkFunctionalRiskCategoryId);
+            var result = ViewModel.checkConditionsPercentage(out msg, areas, ViewModel.currentWard.EntrySlot.fkFunctionalRiskCategoryId);
             if (!result)
             {
                 ShowAlertOk(msg);
@@ -753,7 +753,7 @@ namespace ZenlaTro.Android
                 case AreaItem.ItemStatus.Skipped:
                     showSkippedAlert(item, actualPosition);
                     break;
-                case AreaItem.ItemStatus.NotAudited:
+                case AreaItem.ItemStatus.Pending:
                     auditRoom(item, actualPosition);
                     break;
                 case AreaItem.ItemStatus.Incomplete:

@@ -1007,7 +1007,7 @@ namespace ZenlaTro.Android
                     // For example if the user has previously denied the permission.
                     LoginActivity thisActivity = _Context as LoginActivity;
 
-                    ViewGroup rootView = thisActivity.FindViewById<ViewGroup>(Android.Resource.Id.Content);
+                    ViewGroup rootView = thisActivity.FindViewById<ViewGroup>(global::Android.Resource.Id.Content);
                     View snackView = LayoutInflater.From(_Context).Inflate(Android.Resource.Layout.Warning, rootView, false);
 
                     global::Android.Support.Design.Widget.Snackbar

@@ -15,7 +15,6 @@ using Plugin.Media;
 using ZenlaTro.Core;
 using Plugin.Media.Abstractions;
 using static ZenlaTro.Core.DBConstants;
-using Shared;
 using Android.Graphics.Drawables;
 using Android.Views.InputMethods;
 using ZenlaTro.Android;
@@ -35,7 +34,7 @@ namespace ZenlaTro.Android
         
         private enum Category : int { Domestic = 1, Estates = 2, Nursing = 3, Environmental = 4, Porters = 5, Beds = 6 }
         
-        public QuestionnaireAdapter(List<QuestionTextValues> items, Android.Content.Context _Context, bool IsAuditSavedNoSubmited, List<RoomQuestionnaireParams> QuestionnaireParams = null)
+        public QuestionnaireAdapter(List<QuestionTextValues> items, global::Android.Content.Context _Context, bool IsAuditSavedNoSubmited, List<RoomQuestionnaireParams> QuestionnaireParams = null)
         {
             Items = items;
             this._Context = _Context;

@@ -7,7 +7,6 @@ using Android.Content;
 using System.Collections.Generic;
 using Xamarin.Controls;
 using Android.Graphics;
-using ZenlaTro.Core.Storage;
 using System.Linq;
 using Android.Content.PM;
 using Android.Views;

@@ -56,9 +56,9 @@ namespace ZenlaTro.Android
             // Defaults to read-only when the caller omits the extra.
             ViewModel.ReadOnly = Intent.GetBooleanExtra("ReadOnly", true);
 
-            // A missing "dueDate" gives 0 ticks, which becomes DateTime.MinValue rather than
+            // A missing "curDueDate" gives 0 ticks, which becomes DateTime.MinValue rather than
             // failing.
-            var dueDateTicks = Intent.GetLongExtra("dueDate", 0);
+            var dueDateTicks = Intent.GetLongExtra("curDueDate", 0);
             DateTime date1 = new DateTime(dueDateTicks);
             ViewModel.curDueDate = date1;
 

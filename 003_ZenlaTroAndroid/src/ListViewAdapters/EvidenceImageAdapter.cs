@@ -5,7 +5,6 @@ using Android.Support.V7.Widget;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using ZenlaTro.Android.Browser;
 using ZenlaTro.Android.ItemHolders;
 using ZenlaTro.Core;
 using ZenlaTro.Core.Models;

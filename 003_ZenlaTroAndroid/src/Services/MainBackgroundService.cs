@@ -8,6 +8,7 @@ using Android.Net.Wifi;
 using Android.Support.V4.App;
 using ZenlaTro.Core;
 using Android.Runtime;
+using Amoenus.PclTimer;
 
 namespace ZenlaTro.Android.Services
 {

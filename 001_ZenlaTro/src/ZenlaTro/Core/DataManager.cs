@@ -1394,7 +1394,7 @@ namespace ZenlaTro.Core
         }
 
         public bool SaveCurentQuestionarie(string curWardID, int fkWardAreaFunctionalRiskCategoryId, int SlotId, string curWardAreaID, bool Skipped, string AmbulanceReg, string strSkipped, DateTime dueDate,
-            string areaName, string inputAuditType, SignOffData TheSignOff, List<RoomQuestionnaireParams> cellsData = null)
+            string areaName, string inputAuditType, SignOffData TheSignOff = null, List<RoomQuestionnaireParams> cellsData = null)
         {
             saveErrorLog("Inside SaveCurentQuestionarie (DataManager)");
 
