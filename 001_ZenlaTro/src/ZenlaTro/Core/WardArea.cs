@@ -20,10 +20,16 @@ namespace ZenlaTro.Core
         [XmlAttribute("roomCode")] public string roomCode { get; set; }
         [XmlAttribute("SortOrder")] public int SortOrder { get; set; }
         [XmlAttribute("fkAreaTypeId")] public string fkAreaTypeId { get; set; }
+        [XmlIgnore] public DateTime? LastAuditDate { get; set; }
         /// <summary>
-        /// Must parse as an XML date when present, or the whole payload fails to deserialize.
+        /// XmlSerializer takes no nullable attribute, so LastAuditDate travels through this one. It
+        /// must parse as an XML date when present, or the whole payload fails to deserialize.
         /// </summary>
-        [XmlAttribute("LastAuditDate")] public DateTime? LastAuditDate { get; set; }
+        [XmlAttribute("LastAuditDate")] public string LastAuditDateXml
+        {
+            get { return LastAuditDate.HasValue ? System.Xml.XmlConvert.ToString(LastAuditDate.Value, System.Xml.XmlDateTimeSerializationMode.RoundtripKind) : null; }
+            set { LastAuditDate = string.IsNullOrEmpty(value) ? (DateTime?)null : System.Xml.XmlConvert.ToDateTime(value, System.Xml.XmlDateTimeSerializationMode.RoundtripKind); }
+        }
         [XmlElement("AreaElement")] public AreaElement[] AreaElements { get; set; }
 
         /// <summary>
