@@ -48,9 +48,10 @@ namespace ZenlaTro.Android
                 }
                 else
                 {
-                    // TryAdd can only fail if the key appeared after the lookup above; the
+                    // The add is skipped only if the key appeared after the lookup above; the
                     // fallback then overwrites it so the newest value always wins.
-                    var added = StateValues.TryAdd(Key, Value);
+                    var added = !StateValues.ContainsKey(Key);
+                    if (added) StateValues.Add(Key, Value);
 
                     if (!added && StateValues.ContainsKey(Key))
                     {

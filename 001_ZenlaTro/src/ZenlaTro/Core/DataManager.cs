@@ -105,6 +105,7 @@ namespace ZenlaTro.Core
         public void InitCache()
         {
             mcache = new CasheHelper();
+            mcache.PreventNullReferenceException();
         }
 
         public void InvokeCacheExit()
