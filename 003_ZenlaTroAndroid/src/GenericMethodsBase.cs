@@ -78,9 +78,17 @@ namespace ZenlaTro.Linked
             return output;
         }
 
+        static readonly object insightsLock = new object();
+
+        /// <summary>
+        /// There is no insights service to report to: each report goes to insights.log beside the database.
+        /// </summary>
         public void ReportInsights(Exception e)
         {
-            Console.Error.WriteLine(e);
+            lock (insightsLock)
+            {
+                File.AppendAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "insights.log"), DateTime.Now + " " + e + Environment.NewLine);
+            }
         }
 
         public void testWriteXML(string input)
