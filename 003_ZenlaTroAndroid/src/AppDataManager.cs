@@ -118,16 +118,19 @@ namespace ZenlaTro.Android
             {
                 string SQLCipher_Update = GetStringFromPreference("SQLCipher_Update");
                 // Runs once per install: after the "SQLCipher_Update" flag is saved as "1", the
-                // file is left alone. The current database is copied to ".old" and then deleted.
-                // If the copy throws, for example because the file does not exist or ".old" is
-                // already there, the delete is skipped and the flag is not saved, so the step runs
-                // again on the next start.
+                // file is left alone. A database already there is copied to ".old" and then
+                // deleted; a fresh install has none and only saves the flag. If the copy throws,
+                // for example because ".old" is already there, the delete is skipped and the flag
+                // is not saved, so the step runs again on the next start.
                 if (string.IsNullOrEmpty(SQLCipher_Update) || SQLCipher_Update != "1")
                 {
+                    if (System.IO.File.Exists(DBPath))
+                    {
 #pragma warning disable CA1416 // This call site is reachable on all platforms. 'File.Copy(string, string)' is unsupported on: 'android' 21.0 and later
                     System.IO.File.Copy(DBPath, DBPath + ".old");
 #pragma warning restore CA1416 // This call site is reachable on all platforms. 'File.Copy(string, string)' is unsupported on: 'android' 21.0 and later
                     var isDeleted = global::Android.Database.Sqlite.SQLiteDatabase.DeleteDatabase(new Java.IO.File(DBPath));
+                    }
                     SaveStringToPreference("SQLCipher_Update", "1");
                 }
             }

@@ -88,11 +88,11 @@ namespace Device
                     yield return v;
         }
 
-        /// <summary>The view with this Resource.Id name: in the open dialogs (top first), then on the screen.</summary>
+        /// <summary>The view with this Resource.Id name (or, for a name that is no id, with this text): in the open dialogs (top first), then on the screen.</summary>
         public View Find(string idName)
         {
             int id = AndroidHost.IdValue(idName);
-            return id == 0 ? null : Roots().SelectMany(Tree).FirstOrDefault(v => v.Id == id);
+            return Roots().SelectMany(Tree).FirstOrDefault(v => id == 0 ? (v as TextView)?.Text == idName : v.Id == id);
         }
 
         public T Find<T>(string idName) where T : View => Find(idName) as T;
@@ -278,6 +278,7 @@ namespace Device
                 if (view is TextView tv && string.IsNullOrEmpty(text) && tv.Hint != null) sb.Append(" hint=\"").Append(tv.Hint).Append('"');
                 if (view is CompoundButton cb) sb.Append(cb.Checked ? " [checked]" : " [unchecked]");
                 if (view is RatingBar rb) sb.Append(" rating=").Append(rb.Rating).Append('/').Append(rb.NumStars);
+                if (view is ImageView && AndroidHost.BackgroundName(view) != null) sb.Append(" @drawable/").Append(AndroidHost.BackgroundName(view));
                 if (!view.Enabled) sb.Append(" [disabled]");
                 if (view.IsFocused) sb.Append(" [focused]");
                 if (view is RecyclerView) sb.Append(" (").Append(children.Count).Append(" items)");
@@ -303,12 +304,13 @@ namespace Device
 @"commands:
   type <id> <text>                 set the text of a field
   enter <id>                       press Enter in a field
-  click <id>                       click a view
+  click <id|text>                  click a view (by its id, or its text when it has none)
   item <listId> <index> [<id>]     click a list item (or a view inside it)
   menu <title or id>               choose an options menu item ('up' = home button)
   dialog <button text|positive|negative>
   snackbar                         press the snackbar's action
   back                             the Back key
+  network on|off                   the phone's connection (off: airplane mode)
   camera <picture file>            the picture the camera returns next
   sign <id>                        draw a stroke on a signature pad
   html <webViewId> <file>          save a WebView's HTML to a file
@@ -337,6 +339,7 @@ namespace Device
                 case "dialog": PressDialogButton(rest); break;
                 case "snackbar": PressSnackbar(); break;
                 case "back": Back(); break;
+                case "network": AndroidHost.NetworkConnected = rest != "off"; return "network " + (AndroidHost.NetworkConnected ? "on" : "off");
                 case "camera": Camera(rest); return "camera picture: " + rest;
                 case "sign": Sign(words[0]); break;
                 case "html": SaveHtml(words[0], Rest(1)); return "saved " + Rest(1);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
@@ -18,7 +19,7 @@ namespace ZenlaTro.Tests.App
         readonly StringBuilder output = new StringBuilder();
         public string Home { get; }
 
-        public AppSession(ServerStandIn server = null, string home = null)
+        public AppSession(ServerStandIn server = null, string home = null, IDictionary<string, string> environment = null)
         {
             Home = home ?? Path.Combine(Path.GetTempPath(), "zta-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Home);
@@ -35,6 +36,8 @@ namespace ZenlaTro.Tests.App
             start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(Home, ".config");
             // Without the server stand-in, the app's requests go to a port where nothing listens.
             start.EnvironmentVariables["http_proxy"] = server?.Proxy ?? "http://127.0.0.1:9";
+            foreach (var variable in environment ?? new Dictionary<string, string>())
+                start.EnvironmentVariables[variable.Key] = variable.Value;
             process = Process.Start(start);
             process.ErrorDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
             process.BeginErrorReadLine();
@@ -72,6 +75,18 @@ namespace ZenlaTro.Tests.App
             return Screen;
         }
 
+        /// <summary>Shows the screen until the text is gone from it (a progress dialog closes).</summary>
+        public string WaitWhile(string text, int seconds = 180)
+        {
+            var until = DateTime.Now.AddSeconds(seconds);
+            while (Do("show").Contains(text))
+            {
+                Assert.True(DateTime.Now < until, $"'{text}' stayed; the screen is:\n{Screen}");
+                Thread.Sleep(250);
+            }
+            return Screen;
+        }
+
         string ReadToPrompt(int mark)
         {
             var until = DateTime.Now.AddSeconds(120);
@@ -82,7 +97,8 @@ namespace ZenlaTro.Tests.App
                     if (output.Length > mark + 1 && output[output.Length - 2] == '>' && output[output.Length - 1] == ' ')
                         return output.ToString(mark, output.Length - mark - 2);
                 }
-                Assert.True(DateTime.Now < until && !process.HasExited, "the device host stopped answering:\n" + output);
+                if (DateTime.Now > until || process.HasExited)
+                    lock (output) Assert.Fail("the device host stopped answering:\n" + output);
                 Thread.Sleep(20);
             }
         }
