@@ -217,10 +217,10 @@ namespace ZenlaTro.Android
 
             List<object> lstHospital = new List<object>();
 
-            // F2F and web-service syncing filter hospitals by the current zone; every other sync
-            // type asks for all hospitals with an empty id.
+            // F2F and web-service (Optimised) syncing filter hospitals by the current zone; every
+            // other sync type asks for all hospitals with an empty id.
             if ((AppConfigurations.SynchType == AppConfigurations.eCAMSyncronisation.F2F) ||
-                (AppConfigurations.SynchType == AppConfigurations.eCAMSyncronisation.WEB_SERVICE)
+                (AppConfigurations.SynchType == AppConfigurations.eCAMSyncronisation.Optimised)
                 )
                 lstHospital = ViewModel.getHospitals(ViewModel.currentZone.hierarchyId);
             else

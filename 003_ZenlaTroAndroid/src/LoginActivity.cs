@@ -322,9 +322,9 @@ namespace ZenlaTro.Android
 
                 // This local hides the static field. It starts from the last result recorded by
                 // initData or handleErrorOffline, and is replaced by a cache and data check in
-                // SyncronisedMDW mode.
+                // Optimised mode.
                 bool Success = LoginActivity.Success;
-                if (AppConfigurations.SynchType == AppConfigurations.eCAMSyncronisation.SyncronisedMDW)
+                if (AppConfigurations.SynchType == AppConfigurations.eCAMSyncronisation.Optimised)
                 {
                     Success = DataManager.Instance.mSynchHelper.isCacheOK() &&
                               await ViewModel.AreDataValid();
@@ -349,7 +349,7 @@ namespace ZenlaTro.Android
                     loginOK = ViewModel.Login(Username, Password);
                     if (loginOK)
                     {
-                        if (AppConfigurations.SynchType == AppConfigurations.eCAMSyncronisation.SyncronisedMDW)
+                        if (AppConfigurations.SynchType == AppConfigurations.eCAMSyncronisation.Optimised)
                         {
                             bool isDataOk = await ViewModel.IsDataForTheDayOk();
                             // A fresh download happens only when online and the day's data is
@@ -416,9 +416,9 @@ namespace ZenlaTro.Android
 
             //GoTo Zone screen first choice
             bool hasZones = false;
-            // Only the SampleData and SyncronisedMDW modes check the zone count; any other mode
+            // Only the SampleData and Optimised modes check the zone count; any other mode
             // assumes zones exist.
-            if (AppConfigurations.SynchType == AppConfigurations.eCAMSyncronisation.SampleData || AppConfigurations.SynchType == AppConfigurations.eCAMSyncronisation.SyncronisedMDW)
+            if (AppConfigurations.SynchType == AppConfigurations.eCAMSyncronisation.SampleData || AppConfigurations.SynchType == AppConfigurations.eCAMSyncronisation.Optimised)
                 hasZones = ViewModel.getZones().Count > 0;
             else
                 hasZones = true;

@@ -316,6 +316,18 @@ namespace Android.Host
             });
         }
 
+        /// <summary>Wake and wifi locks the app holds now (by lock object, named by kind and tag).</summary>
+        internal static readonly Dictionary<object, string> HeldLocks = new Dictionary<object, string>();
+
+        internal static void Hold(object wakeOrWifiLock, string name, bool held)
+        {
+            lock (HeldLocks)
+                if (held)
+                    HeldLocks[wakeOrWifiLock] = name;
+                else
+                    HeldLocks.Remove(wakeOrWifiLock);
+        }
+
         // ---- dialogs and snackbars ----
 
         internal static void ShowDialog(Dialog dialog)
@@ -350,6 +362,7 @@ namespace Android.Host
             running.ForEach(s => StopService(s));
             lock (Dialogs) Dialogs.Clear();
             lock (Snackbars) Snackbars.Clear();
+            lock (HeldLocks) HeldLocks.Clear();
             lock (ExternalIntents) ExternalIntents.Clear();
             lock (receivers) receivers.Clear();
             lock (Loop.Errors) Loop.Errors.Clear();
@@ -431,6 +444,10 @@ namespace Android.Host
         public static IList<Activity> Activities { get { lock (Os.Stack) return Os.Stack.Where(a => !a.IsFinishing).ToList(); } }
         public static IList<Service> Services { get { lock (Os.Services) return Os.Services.Values.ToList(); } }
 
+        /// <summary>The status bar: the notification text of each service running in the foreground.</summary>
+        public static IList<string> Notifications => Services.Where(s => s.foreground != null).Select(s => s.foreground.ContentText).ToList();
+        public static IList<string> HeldLocks { get { lock (Os.HeldLocks) return Os.HeldLocks.Values.ToList(); } }
+
         public static IList<Dialog> Dialogs { get { lock (Os.Dialogs) return Os.Dialogs.ToList(); } }
         public static Dialog TopDialog => Dialogs.LastOrDefault();
         public static IList<Snackbar> Snackbars { get { lock (Os.Snackbars) return Os.Snackbars.ToList(); } }
@@ -454,6 +471,9 @@ namespace Android.Host
             return view is ViewGroup g ? Run(() => g.children.ToList()) : new List<View>();
         }
 
+        /// <summary>The drawable resource a view's background was set from (null if none).</summary>
+        public static string BackgroundName(View view) => view.Background == null || view.Background.ResourceId == 0 ? null : AppResources.NameOf(view.Background.ResourceId);
+
         /// <summary>The layout element name for a view the inflater had no class for.</summary>
         public static string ElementName(View view) => (view as FrameView)?.ElementName;
 
@@ -470,6 +490,7 @@ namespace Android.Host
         public static bool DialogCancelable(Dialog dialog) => dialog.cancelable;
 
         public static string WebViewHtml(WebView view) => view.Html;
+        public static Android.Graphics.Bitmap ImageBitmap(ImageView view) => view.Bitmap;
         public static string SnackbarAction(Snackbar snackbar) => snackbar.ActionText;
 
         /// <summary>The options menu as the action bar builds it (plus "up" when the home button shows).</summary>

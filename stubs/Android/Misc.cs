@@ -166,17 +166,19 @@ namespace Android.OS
     {
         // The device host grants the app its battery exemption, as it grants every permission.
         public bool IsIgnoringBatteryOptimizations(string packageName) => true;
-        public WakeLock NewWakeLock(WakeLockFlags levelAndFlags, string tag) => new WakeLock();
+        public WakeLock NewWakeLock(WakeLockFlags levelAndFlags, string tag) => new WakeLock { tag = "wake lock " + tag };
 
         public class WakeLock : Java.Lang.Object
         {
+            internal string tag;
             public bool IsHeld { get; private set; }
-            public void Acquire() => IsHeld = true;
+            public void Acquire() { IsHeld = true; Os.Hold(this, tag, true); }
             public void Release()
             {
                 if (!IsHeld)
                     throw new InvalidOperationException("WakeLock under-locked");
                 IsHeld = false;
+                Os.Hold(this, tag, false);
             }
         }
     }
@@ -210,13 +212,14 @@ namespace Android.Net.Wifi
 
     public class WifiManager : Java.Lang.Object
     {
-        public WifiLock CreateWifiLock(WifiMode lockType, string tag) => new WifiLock();
+        public WifiLock CreateWifiLock(WifiMode lockType, string tag) => new WifiLock { tag = "wifi lock " + tag };
 
         public class WifiLock : Java.Lang.Object
         {
+            internal string tag;
             public bool IsHeld { get; private set; }
-            public void Acquire() => IsHeld = true;
-            public void Release() => IsHeld = false;
+            public void Acquire() { IsHeld = true; Os.Hold(this, tag, true); }
+            public void Release() { IsHeld = false; Os.Hold(this, tag, false); }
         }
     }
 }

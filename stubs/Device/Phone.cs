@@ -88,11 +88,19 @@ namespace Device
                     yield return v;
         }
 
-        /// <summary>The view with this Resource.Id name (or, for a name that is no id, with this text): in the open dialogs (top first), then on the screen.</summary>
+        /// <summary>The view with this Resource.Id name (or, for a name that is no id, with this text): in the open dialogs (top first), then on the screen; a shown one before a hidden one (list rows repeat ids).</summary>
         public View Find(string idName)
         {
             int id = AndroidHost.IdValue(idName);
-            return Roots().SelectMany(Tree).FirstOrDefault(v => id == 0 ? (v as TextView)?.Text == idName : v.Id == id);
+            return Roots().SelectMany(Tree).Where(v => id == 0 ? (v as TextView)?.Text == idName : v.Id == id).OrderBy(v => Shown(v) ? 0 : 1).FirstOrDefault();
+        }
+
+        static bool Shown(View view)
+        {
+            for (var v = view; v != null; v = v.Parent)
+                if (v.Visibility != ViewStates.Visible)
+                    return false;
+            return true;
         }
 
         public T Find<T>(string idName) where T : View => Find(idName) as T;
@@ -221,6 +229,48 @@ namespace Device
 
         public void SaveHtml(string webViewId, string file) => File.WriteAllText(file, Html(webViewId) ?? string.Empty);
 
+        /// <summary>
+        /// Sets a member reached from a type of the app's assemblies: Namespace.Type.Field (a static
+        /// field, for a setting the app's builds compile in) or Namespace.Type.Instance.member
+        /// (state of a singleton). "null" sets null.
+        /// </summary>
+        public string SetField(string path, string value)
+        {
+            var names = path.Split('.');
+            int split = names.Length;
+            Type type = null;
+            while (type == null && --split > 0)
+                type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(string.Join(".", names.Take(split)))).FirstOrDefault(t => t != null);
+            if (type == null)
+                throw new ArgumentException("No type in '" + path + "'");
+            object target = null;
+            const BindingFlags any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+            for (int i = split; i < names.Length; i++)
+            {
+                var member = type.GetMember(names[i], any).FirstOrDefault() ?? throw new ArgumentException("No member '" + names[i] + "' in " + type);
+                var field = member as FieldInfo;
+                var property = member as PropertyInfo;
+                Type memberType = field?.FieldType ?? property.PropertyType;
+                if (i < names.Length - 1)
+                {
+                    target = field != null ? field.GetValue(target) : property.GetValue(target);
+                    type = memberType;
+                    continue;
+                }
+                if (memberType.IsGenericType && memberType.GetGenericTypeDefinition() == typeof(List<>))
+                {
+                    // A list (such as the build's feature flags) gets the value added, as a build listing it would.
+                    var list = (System.Collections.IList)(field != null ? field.GetValue(target) : property.GetValue(target));
+                    var itemType = memberType.GetGenericArguments()[0];
+                    AndroidHost.Run(() => list.Add(itemType.IsEnum ? Enum.Parse(itemType, value) : Convert.ChangeType(value, itemType, System.Globalization.CultureInfo.InvariantCulture)));
+                    return path + " += " + value;
+                }
+                object converted = value == "null" ? null : memberType.IsEnum ? Enum.Parse(memberType, value) : Convert.ChangeType(value, memberType, System.Globalization.CultureInfo.InvariantCulture);
+                AndroidHost.Run(() => { if (field != null) field.SetValue(target, converted); else property.SetValue(target, converted); });
+            }
+            return path + " = " + value;
+        }
+
         // ---- the screen as text ----
 
         public string Screen()
@@ -251,6 +301,10 @@ namespace Device
                 }
                 foreach (var s in AndroidHost.Snackbars)
                     sb.AppendLine("== Snackbar: " + s.Text + (AndroidHost.SnackbarAction(s) != null ? " [" + AndroidHost.SnackbarAction(s) + "]" : ""));
+                foreach (var n in AndroidHost.Notifications)
+                    sb.AppendLine("== Notification: " + n);
+                if (AndroidHost.HeldLocks.Count > 0)
+                    sb.AppendLine("== Held: " + string.Join(", ", AndroidHost.HeldLocks));
                 if (AndroidHost.OtherAppOpen)
                     sb.AppendLine("== Another app's screen is open: " + AndroidHost.ExternalIntents.Last() + " (back returns)");
                 var errors = Errors;
@@ -279,6 +333,7 @@ namespace Device
                 if (view is CompoundButton cb) sb.Append(cb.Checked ? " [checked]" : " [unchecked]");
                 if (view is RatingBar rb) sb.Append(" rating=").Append(rb.Rating).Append('/').Append(rb.NumStars);
                 if (view is ImageView && AndroidHost.BackgroundName(view) != null) sb.Append(" @drawable/").Append(AndroidHost.BackgroundName(view));
+                if (view is ImageView iv && AndroidHost.ImageBitmap(iv) != null) sb.Append(" bitmap=").Append(AndroidHost.ImageBitmap(iv).Width).Append('x').Append(AndroidHost.ImageBitmap(iv).Height);
                 if (!view.Enabled) sb.Append(" [disabled]");
                 if (view.IsFocused) sb.Append(" [focused]");
                 if (view is RecyclerView) sb.Append(" (").Append(children.Count).Append(" items)");
@@ -314,6 +369,9 @@ namespace Device
   camera <picture file>            the picture the camera returns next
   sign <id>                        draw a stroke on a signature pad
   html <webViewId> <file>          save a WebView's HTML to a file
+  set <Namespace.Type.Member[.Member]> <value>
+                                   set a static field of the app (as another build of it would) or a member reached from one;
+                                   a list gets the value added
   show                             print the screen
   help, quit";
 
@@ -343,6 +401,7 @@ namespace Device
                 case "camera": Camera(rest); return "camera picture: " + rest;
                 case "sign": Sign(words[0]); break;
                 case "html": SaveHtml(words[0], Rest(1)); return "saved " + Rest(1);
+                case "set": return SetField(words[0], Rest(1));
                 default: return "unknown command '" + cmd + "' (help lists them)";
             }
             return Screen();

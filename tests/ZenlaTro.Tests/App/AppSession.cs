@@ -94,8 +94,12 @@ namespace ZenlaTro.Tests.App
             {
                 lock (output)
                 {
-                    if (output.Length > mark + 1 && output[output.Length - 2] == '>' && output[output.Length - 1] == ' ')
-                        return output.ToString(mark, output.Length - mark - 2);
+                    // The prompt starts a line; the app's own console lines (e.g. "Service Started")
+                    // may follow it.
+                    string text = output.ToString(mark, output.Length - mark);
+                    int prompt = text.IndexOf("\n> ");
+                    if (prompt >= 0)
+                        return text.Substring(0, prompt);
                 }
                 if (DateTime.Now > until || process.HasExited)
                     lock (output) Assert.Fail("the device host stopped answering:\n" + output);

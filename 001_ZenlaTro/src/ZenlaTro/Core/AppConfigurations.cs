@@ -94,11 +94,8 @@ namespace ZenlaTro.Core
         {
             Legacy = 0,
             Optimised = 1,
-            Sync = 2,
-            SyncronisedMDW = 3,
             SampleData = 4,
             F2F = 5,
-            WEB_SERVICE = 6,
             ZoneBasedSynch = 7,
         }
 
