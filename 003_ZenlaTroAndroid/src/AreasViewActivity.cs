@@ -891,9 +891,9 @@ namespace ZenlaTro.Android
             {
                 WardArea ward_item = ViewModel.mWardArea.Where(X => X.pkWardAreaId == model.WardAreaId).SingleOrDefault();
 
-                // Question data is loaded only in Sync mode. In other modes the area is passed as
+                // Question data is loaded only in Optimised mode. In other modes the area is passed as
                 // held in mWardArea.
-                if (AppConfigurations.SynchType == AppConfigurations.eCAMSyncronisation.Sync)
+                if (AppConfigurations.SynchType == AppConfigurations.eCAMSyncronisation.Optimised)
                     ward_item = await ViewModel.LoadAreaWithQuestionData(ward_item);
 
                 CompressedAreaData = ViewModel.CompressByteArray(JsonSerializerHelper.SerializeObject(ward_item));
@@ -924,7 +924,7 @@ namespace ZenlaTro.Android
             {
                 WardArea ward_item = ViewModel.mWardArea.Where(X => X.pkWardAreaId == model.WardAreaId).SingleOrDefault();
 
-                if (AppConfigurations.SynchType == AppConfigurations.eCAMSyncronisation.Sync)
+                if (AppConfigurations.SynchType == AppConfigurations.eCAMSyncronisation.Optimised)
                     ward_item = await ViewModel.LoadAreaWithQuestionData(ward_item);
 
                 CompressedAreaData = ViewModel.CompressByteArray(JsonSerializerHelper.SerializeObject(ward_item));
