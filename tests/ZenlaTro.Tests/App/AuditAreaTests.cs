@@ -20,8 +20,10 @@ namespace ZenlaTro.Tests.App
             this.server = server;
         }
 
+        AppSession OpenAreas(params string[] settings) => OpenAreas(server, settings);
+
         /// <summary>Logs in on a prepared phone (after setting what a build would set) and opens Theatre Recovery's areas.</summary>
-        AppSession OpenAreas(params string[] settings)
+        internal static AppSession OpenAreas(ServerStandIn server, params string[] settings)
         {
             var app = BrowseTests.PreparedPhone(server);
             foreach (var setting in settings)
@@ -36,7 +38,7 @@ namespace ZenlaTro.Tests.App
         }
 
         /// <summary>Fails Floor with its first action and a comment, and Walls with its action and an action comment.</summary>
-        static void AnswerWithFails(AppSession app)
+        internal static void AnswerWithFails(AppSession app)
         {
             Assert.Contains("== RoomQuestionnaireActivity", app.Do("item my_recycler_view 1"));
             app.Do("item my_recycler_view 0 DomesticButton");
@@ -49,7 +51,7 @@ namespace ZenlaTro.Tests.App
             app.Do("dialog OK");
         }
 
-        static string Complete(AppSession app, string menu = "Save")
+        internal static string Complete(AppSession app, string menu = "Save")
         {
             Assert.Contains("This action will complete the Audit", app.Do("menu " + menu));
             return app.Do("dialog Yes");
