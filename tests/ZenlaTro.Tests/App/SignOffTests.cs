@@ -23,7 +23,7 @@ namespace ZenlaTro.Tests.App
         }
 
         /// <summary>Completes the areas at these rows with every question passed.</summary>
-        static void CompleteAreas(AppSession app, params int[] rows)
+        internal static void CompleteAreas(AppSession app, params int[] rows)
         {
             foreach (int row in rows)
             {
@@ -33,7 +33,7 @@ namespace ZenlaTro.Tests.App
             }
         }
 
-        static void Sign(AppSession app, int row, string name)
+        internal static void Sign(AppSession app, int row, string name)
         {
             app.Do($"type edSign{row} {name}");
             Assert.Contains("SignaturePadView signaturePad strokes=0", app.Do($"click btnSign{row}"));
