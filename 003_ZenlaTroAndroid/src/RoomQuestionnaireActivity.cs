@@ -1088,7 +1088,7 @@ namespace ZenlaTro.Android
         /// </summary>
         private void ComplimentaryAdapter_OnComplimentaryCommentsSave(ComplimentaryCommentsAdapter.ComplimentaryCommentsSave_EventArgs e)
         {
-            if (string.IsNullOrEmpty(e.Comments.Trim()))
+            if (string.IsNullOrEmpty(e.Comments?.Trim()))
             {
                 ViewModel.DeleteComplimentaryComments(e.Id);
             }

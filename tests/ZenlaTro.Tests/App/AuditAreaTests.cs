@@ -151,6 +151,10 @@ namespace ZenlaTro.Tests.App
                 Assert.Contains("ComplimentaryComments @drawable/rounded_grey_button_state", app.Do("item my_recycler_view 1"));
                 string screen = app.Do("item my_recycler_view 0 ComplimentaryComments");
                 BrowseTests.AssertItem(screen, "lbl_Title \"Advisory Comments\"\\s+RecyclerView item_lst_recycler \\(1 items\\)\\s+\\[0\\]\\s+TextView textv_Title \"Housekeeping\"");
+                // Save on the untouched, empty comment keeps nothing.
+                Assert.DoesNotContain("error:", app.Do("click btn_Save"));
+                Assert.DoesNotContain("rounded_orange_button_state", app.Do("click btn_Select"));
+                app.Do("item my_recycler_view 0 ComplimentaryComments");
                 app.Do("type edt_Comments Well kept floor");
                 app.Do("click btn_Save");
                 // Floor is the only question with a comment.
