@@ -1,5 +1,6 @@
 // The device host's driving logic (for the console and for tests): start the app on the Android
-// stand-in, print the screen, and act on it as a user does. Every action waits for the UI loop to settle.
+// stand-in, print the screen, and act on it as a user does. Every action waits for the UI loop to settle
+// and the progress overlay to go.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,6 +15,7 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Webkit;
 using Android.Widget;
+using AndroidHUD;
 using Xamarin.Controls;
 using PointF = System.Drawing.PointF;
 
@@ -55,7 +57,19 @@ namespace Device
             WaitIdle();
         }
 
-        public bool WaitIdle() => AndroidHost.WaitIdle(SettleMillis, TimeoutMillis);
+        /// <summary>Waits, as a person would, until the UI loop is quiet and no AndHUD overlay shows; false after TimeoutMillis.</summary>
+        public bool WaitIdle()
+        {
+            var end = DateTime.UtcNow.AddMilliseconds(TimeoutMillis);
+            while (DateTime.UtcNow < end && AndroidHost.WaitIdle(SettleMillis, Math.Max(0, (int)(end - DateTime.UtcNow).TotalMilliseconds)))
+            {
+                if (!AndroidHost.Dialogs.Contains(AndHUD.Shared.CurrentDialog))
+                    return true;
+                System.Threading.Thread.Sleep(50);
+            }
+            return false;
+        }
+
         public bool WaitFor(Func<bool> condition) => AndroidHost.WaitFor(condition, TimeoutMillis);
 
         public Activity CurrentActivity => AndroidHost.CurrentActivity;

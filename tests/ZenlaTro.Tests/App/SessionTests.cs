@@ -132,9 +132,8 @@ namespace ZenlaTro.Tests.App
                     db.SaveItem<AppDataSynch, int>(new AppDataSynch { Id = 0, LastSuccessfulSynch = stale, LastSuccessfulMiniSynch = stale }, new ItemSaveConfigs { ShouldLock = true }, true);
             }))
             {
-                app.Do("menu mnuResetHospital");
-                Assert.Contains("Downloading configuration data", app.Screen);
-                app.WaitWhile("== Dialog");
+                // The menu returns once the download is done and its overlay has gone.
+                Assert.DoesNotContain("== Dialog", app.Do("menu mnuResetHospital"));
                 // Data older than 3 days would stop the login.
                 LoginTests.Login(app, "asmith", "Audit2024!");
                 app.WaitFor("== ZoneActivity");
