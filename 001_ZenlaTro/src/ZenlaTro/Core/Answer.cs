@@ -202,8 +202,8 @@ namespace ZenlaTro.Core
 			}
 
 			// Estates differs from the other groups in two ways: no group comment attribute is
-			// set, and the first estates comment is appended to every failed action title. First()
-			// throws if strEstatesComments is empty.
+			// set, and the first estates comment is appended to every failed action title. An empty
+			// strEstatesComments gives an empty comment.
 			if (curParams.bEstatesExpanted)
 			{
 				//No estates score - I can't see the point in introducing a new level here when that may be the job of the manager response.
@@ -217,7 +217,7 @@ namespace ZenlaTro.Core
 					if (boolItem)
 					{
 						string tmpstrComments = String.Empty;
-						tmpstrComments = curParams.strEstatesComments.First();
+						tmpstrComments = curParams.strEstatesComments.FirstOrDefault() ?? String.Empty;
 
 						ActionList.Add(new AnswerAction(curParams.mEstatesData.pkDefaultActionId[i], curParams.mEstatesData.CheckBoxesNames[i], tmpstrComments, null, ActionType.Estate));
 
