@@ -148,8 +148,8 @@ namespace ZenlaTro.Core
         "</table>";
 
         /// <summary>
-        /// Six-column layout for the FiveRectifications flag. It has no Environmental header, but
-        /// the row code for this flag emits an Environmental cell.
+        /// Six-column layout for the FiveRectifications flag. It has no Environmental header, and
+        /// the row code for this flag emits no Environmental cell.
         /// </summary>
         private string strTableFiveSERectification = "<style type=\"text/css\">\n" +
         ".tg  {border-collapse:collapse;border-spacing:0;border-color:#6c6c6c;}\n" +
@@ -779,26 +779,27 @@ namespace ZenlaTro.Core
                 }
 
                 // This if/else is separate from the SixRectifications block above. When
-                // FiveRectifications is absent, the else branch still runs and appends more cells,
-                // including when SixRectifications is set.
+                // FiveRectifications is absent, the else branch still runs, but it adds no cells
+                // when SixRectifications is set.
                 if (DBConstants.AppFlags.Contains(DBConstants.eCAMAppFlags.FiveRectifications) && !DBConstants.AppFlags.Contains(DBConstants.eCAMAppFlags.NursingRectificationsOnly))
                 {
                     rowStyle += strRow.Replace("{TITLE}", strEstates);
                     rowStyle += strRow.Replace("{TITLE}", strNursing);
 
-                    rowStyle += strRow.Replace("{TITLE}", strEnrironmentNursing);
-
                     rowStyle += strRow.Replace("{TITLE}", strPortersNursing);
+
+                    rowStyle += strRow.Replace("{TITLE}", strBedsNursing);
                 }
                 else
                 {
                     // The Domestic-only layout has two columns, so no further cells are added.
                     // Without any flags this branch adds Estates and Nursing, giving the four
                     // default columns.
-                    if (!DBConstants.AppFlags.Contains(DBConstants.eCAMAppFlags.DomesticRectificationsOnly))
+                    if (!DBConstants.AppFlags.Contains(DBConstants.eCAMAppFlags.DomesticRectificationsOnly) && !DBConstants.AppFlags.Contains(DBConstants.eCAMAppFlags.SixRectifications) && !DBConstants.AppFlags.Contains(DBConstants.eCAMAppFlags.NursingRectificationsOnly))
                     {
                         rowStyle += strRow.Replace("{TITLE}", strEstates);
-                        rowStyle += strRow.Replace("{TITLE}", strNursing);
+                        if (!DBConstants.AppFlags.Contains(DBConstants.eCAMAppFlags.HideNurcingRectifigations) || DBConstants.AppFlags.Contains(DBConstants.eCAMAppFlags.IncludeEnvironmentalRectifications))
+                            rowStyle += strRow.Replace("{TITLE}", strNursing);
 
                         // Environmental becomes the fifth cell only with
                         // IncludeEnvironmentalRectifications, matching the five-column template
