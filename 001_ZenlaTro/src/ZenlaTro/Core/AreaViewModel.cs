@@ -421,8 +421,11 @@ namespace ZenlaTro.Core
                 }
             }
 
+            int? ConfiguredMinimumRoomCount = MinimumRoomCount;
+
             foreach (var i in Items.Select(x => x.fkWardAreaFunctionalRiskCategoryId).Distinct())
             {
+                MinimumRoomCount = ConfiguredMinimumRoomCount;
                 int skippedCount = Items.Count(x => x.fkWardAreaFunctionalRiskCategoryId == i && x.Status == AreaItem.ItemStatus.Skipped);
                 int completeedCount = Items.Count(x => x.fkWardAreaFunctionalRiskCategoryId == i);
                 int NoOfCompletedRooms = Items.Count(x => x.fkWardAreaFunctionalRiskCategoryId == i && x.Status == AreaItem.ItemStatus.Completed);
@@ -430,7 +433,7 @@ namespace ZenlaTro.Core
 
                 if (SuffingCount == 0)
                 {
-                    return true;
+                    continue;
                 }
 
                 double lMaxRoomsAllowedAudti = System.Math.Round(SuffingCount * RoomPerCent / 100.0);
