@@ -483,7 +483,7 @@ namespace ZenlaTro.Android
             // The configured minimum is read from the first parameter of the cached
             // MinimumAreasCountCollection. SingleOrDefault throws if the cache holds more than one
             // such collection, and int.Parse throws on a non-numeric value.
-            var minimumAreasCount = DataManager.Instance.mCache.mObjectCounts.SingleOrDefault(x => x.GetType() == typeof(MinimumAreasCountCollection)) as MinimumAreasCountCollection;
+            var minimumAreasCount = DataManager.Instance.mCache.mObjectCounts.SingleOrDefault(x => x?.GetType() == typeof(MinimumAreasCountCollection)) as MinimumAreasCountCollection;
             int? maximumAreasCount = null;
             if (minimumAreasCount is not null && minimumAreasCount.parameter is not null && minimumAreasCount.parameter.Any())
             {

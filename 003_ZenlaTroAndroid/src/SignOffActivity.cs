@@ -717,7 +717,7 @@ namespace ZenlaTro.Android
 
                 foreach (object o in _results)
                 {
-                    if (o.GetType() == typeof(ReAuditWardCollection))
+                    if (o?.GetType() == typeof(ReAuditWardCollection))
                     {
                         auditWards = (ReAuditWardCollection)o;
                         break;

@@ -64,6 +64,12 @@ namespace ZenlaTro.Tests.App
         public void Upload_sends_the_database_into_the_ZenlaTro_folder_then_removes_problematic_audits()
         {
             string home = PhoneWithTwoAudits();
+            // A sound validation of the problematic ward, in the same slot, is an audit of its own.
+            using (var db = new DatabaseManager(Path.Combine(home, "ZenlaTro.db")))
+            {
+                db.saveAuditedArea(new AreaAudited("[]", Slot, WardProblematic, "1021", true, "", "Closed for cleaning", DateTime.Today, "Bay 2", "validation"));
+                db.saveWardReport(WardProblematic, "validation", Slot, JsonConvert.SerializeObject(new WardReport { kWardId = WardProblematic, auditType = "validation", SlotId = Slot }));
+            }
             List<string> before;
             using (var sftp = Sftp())
                 before = sftp.Exists("ZenlaTro") ? sftp.ListDirectory("ZenlaTro").Select(x => x.Name).ToList() : new List<string>();
@@ -88,7 +94,7 @@ namespace ZenlaTro.Tests.App
                     sftp.DownloadFile("ZenlaTro/" + name, file);
             }
 
-            // The upload holds both audits; afterwards the phone keeps only the sound one.
+            // The upload holds the audits; afterwards the phone keeps only the sound ones.
             using (var db = new DatabaseManager(uploadedCopy))
             {
                 Assert.True(HasAudit(db, WardKept));
@@ -99,6 +105,7 @@ namespace ZenlaTro.Tests.App
                 Assert.True(HasAudit(db, WardKept));
                 Assert.Null(db.getWardReportByIDandDate(WardProblematic, AuditType, Slot));
                 Assert.Empty(db.getAuditedAreaForWardID(WardProblematic, AuditType, Slot));
+                Assert.NotNull(db.getWardReportByIDandDate(WardProblematic, "validation", Slot));
             }
         }
 

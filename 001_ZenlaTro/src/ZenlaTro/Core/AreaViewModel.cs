@@ -205,7 +205,7 @@ namespace ZenlaTro.Core
                 Locations = DataManager.Instance.mCache.mValidation;
             foreach (object Trusts in Locations)
             {
-                if (Trusts.GetType() == typeof(AreasForTrustCollection))
+                if (Trusts?.GetType() == typeof(AreasForTrustCollection))
                 {
                     var theColl = (AreasForTrustCollection)Trusts;
                     foreach (var The_Trusts in theColl.Trust)
@@ -356,7 +356,7 @@ namespace ZenlaTro.Core
 
             int RoomPerCent = WardFuctionalRisk.RoomPercentage;
 
-            var MinCountObject =  DataManager.Instance.mCache.mObjectCounts.SingleOrDefault(x => x.GetType() == typeof(MinimumAreasCountCollection)) as MinimumAreasCountCollection;
+            var MinCountObject =  DataManager.Instance.mCache.mObjectCounts.SingleOrDefault(x => x?.GetType() == typeof(MinimumAreasCountCollection)) as MinimumAreasCountCollection;
 
             int? MinimumRoomCount= null;
 
@@ -409,7 +409,7 @@ namespace ZenlaTro.Core
 
             int RoomPerCent = WardFuctionalRisk.RoomPercentage;
 
-            var MinCountObject = DataManager.Instance.mCache.mObjectCounts.SingleOrDefault(x => x.GetType() == typeof(MinimumAreasCountCollection)) as MinimumAreasCountCollection;
+            var MinCountObject = DataManager.Instance.mCache.mObjectCounts.SingleOrDefault(x => x?.GetType() == typeof(MinimumAreasCountCollection)) as MinimumAreasCountCollection;
 
             int? MinimumRoomCount = null;
 
@@ -512,7 +512,7 @@ namespace ZenlaTro.Core
 
             var process_1 = minRoomCount;
             //Call minimum rooms needs to be tested
-            var mObjCount = (from x in DataManager.Instance.mCache.mObjectCounts where (x.GetType() == typeof(MinimumAreasCountCollection)) select (MinimumAreasCountCollection)x).SingleOrDefault();
+            var mObjCount = (from x in DataManager.Instance.mCache.mObjectCounts where (x?.GetType() == typeof(MinimumAreasCountCollection)) select (MinimumAreasCountCollection)x).SingleOrDefault();
             if (mObjCount != null)
                 if (mObjCount.parameter != null && mObjCount.parameter.Count() > 0)
                 {

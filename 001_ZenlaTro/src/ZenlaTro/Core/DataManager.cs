@@ -440,10 +440,11 @@ namespace ZenlaTro.Core
 
                             foreach (var trust in SystemZones)
                             {
-                                // SingleOrDefault returns null for a trust without this zone, and
-                                // reading .Hospital then throws. The catch below turns that into a
-                                // denial.
-                                foreach (var hospital in trust.Zone.SingleOrDefault(x => x.pkZoneId == hierarchyId).Hospital)
+                                // A trust without this zone is skipped.
+                                var zoneMatch = trust.Zone.SingleOrDefault(x => x.pkZoneId == hierarchyId);
+                                if (zoneMatch == null)
+                                    continue;
+                                foreach (var hospital in zoneMatch.Hospital)
                                 {
                                     foreach (var ward in hospital.Ward)
                                     {
@@ -1269,10 +1270,9 @@ namespace ZenlaTro.Core
                 var x = DeserializeByteArray(item.Data, arrInput[y], ShouldPrint);
 
                 // Falls through to the next type when a blob does not deserialize as the current
-                // one, so stored blobs must come back in the same order as the type list. If y
-                // reaches the end of the list while x is still null, arrInput[y] reads past the
-                // end and throws.
-                while (x == null && y < arrInput.Count)
+                // one, so stored blobs must come back in the same order as the type list. If no
+                // remaining type matches, x stays null and is added as null.
+                while (x == null && y + 1 < arrInput.Count)
                 {
                     y++;
                     x = DeserializeByteArray(item.Data, arrInput[y]);
@@ -1543,15 +1543,14 @@ namespace ZenlaTro.Core
                     try
                     {
                         bool reportRemoved = false;
-                        foreach (var audited in auditedAreasArray)
+                        foreach (var audited in auditedAreasArray.Where((a, i) => i == reportsArray.IndexOf(report)))
                         {
                             if (reportRemoved)
                                 break;
                             foreach (var area in audited)
                             {
-                                // Areas are matched to the report by ward id alone, so areas from
-                                // another audit type or slot of the same ward are checked against
-                                // this report too.
+                                // Only the areas fetched for the same ward, audit type and slot
+                                // as this report are checked against it.
                                 if (report.kWardId == area.WardID)
                                 {
                                     try
@@ -1725,7 +1724,7 @@ namespace ZenlaTro.Core
 
                 foreach (var _Object in mRandomAreas)
                 {
-                    if (_Object.GetType() == typeof(AreasForTrustCollection))
+                    if (_Object?.GetType() == typeof(AreasForTrustCollection))
                     {
                         var xCache = (AreasForTrustCollection)_Object;
 

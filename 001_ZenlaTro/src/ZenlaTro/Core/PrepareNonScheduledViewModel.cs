@@ -40,13 +40,13 @@ namespace ZenlaTro.Core
 
 			//Hierarchy Collection        
 			foreach (var collection in DataManager.Instance.mCache.mNonScheduled) {
-				if (collection.GetType () == typeof(NonScheduledCollection)) {
+				if (collection?.GetType () == typeof(NonScheduledCollection)) {
 					NonScheduled = collection as NonScheduledCollection;
 					break;
 				}
 			}
 			foreach (var collection in DataManager.Instance.mCache.mHierarchy) {
-				if (collection.GetType () == typeof(HierarchyCollection)) {
+				if (collection?.GetType () == typeof(HierarchyCollection)) {
 					mHierarchy = (HierarchyCollection)collection;
 					break;
 				}

@@ -2015,7 +2015,7 @@ namespace ZenlaTro.Core
             }
             else
 			{
-				thresholds = DataManager.Instance.mCache.mHierarchy.Where(x => x.GetType() == typeof(ThresholdsCollection)).FirstOrDefault() as ThresholdsCollection;
+				thresholds = DataManager.Instance.mCache.mHierarchy.Where(x => x?.GetType() == typeof(ThresholdsCollection)).FirstOrDefault() as ThresholdsCollection;
 			}
 
 			if (thresholds != null)
