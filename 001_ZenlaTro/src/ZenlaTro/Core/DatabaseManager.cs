@@ -75,7 +75,8 @@ namespace ZenlaTro.Core
                     {
                         foreach (var io in Items)
                         {
-                            saveWardReport(io.WardId, io.AuditType, io.SlotId, io.AuditedWardData);
+                            if (!saveWardReport(io.WardId, io.AuditType, io.SlotId, io.AuditedWardData))
+                                throw new InvalidOperationException("Copying AuditedWards row failed");
                         }
                         Items.Clear();
                         Items = null;
@@ -94,7 +95,8 @@ namespace ZenlaTro.Core
                             var thing = new AreaAudited(io.QuestionareDataJSON, io.SlotId,io.WardId, io.WardAreaID, Convert.ToBoolean( io.bSkiped), io.AmbulanceReg, io.SkippedReason, DateTime.Now, io.AreaName, io.AuditType);
                             thing.fkWardAreaFunctionalRiskCategoryId = io.fkWardAreaFunctionalRiskCategoryId;
                             thing.AuditDate = io.AuditDate;
-                            saveAuditedArea(thing);
+                            if (!saveAuditedArea(thing))
+                                throw new InvalidOperationException("Copying AuditedQuestionnaires row failed");
 
                         }
                         Items2.Clear();
@@ -105,7 +107,8 @@ namespace ZenlaTro.Core
                     {
                         foreach (var io in Items3)
                         {
-                            SaveAreaAuditedIncompleteItem(io);
+                            if (!SaveAreaAuditedIncompleteItem(io))
+                                throw new InvalidOperationException("Copying AreaAuditedIncomplete row failed");
                         }
                         Items3.Clear();
                         Items3 = null;
@@ -116,7 +119,8 @@ namespace ZenlaTro.Core
 
                         // Evidence is saved as one batch, inside a single transaction in
                         // SaveImageEvindeceItems.
-                        SaveImageEvindeceItems(Items4);
+                        if (!SaveImageEvindeceItems(Items4))
+                            throw new InvalidOperationException("Copying ImageEvidence rows failed");
                        
 
 
@@ -128,7 +132,8 @@ namespace ZenlaTro.Core
                     {
                         foreach (var io in Items5)
                         {
-                            saveFailedAudit(io.Date, io.Data);
+                            if (!saveFailedAudit(io.Date, io.Data))
+                                throw new InvalidOperationException("Copying Quarantine row failed");
                         }
                         Items5.Clear();
                         Items5 = null;
@@ -137,8 +142,8 @@ namespace ZenlaTro.Core
                     // Close must come before File.Delete, because the open connection holds the
                     // file.
                     Old_db.Close();
-                    // Reached only when every copy above returned without throwing. Save methods
-                    // that swallow their own errors do not stop this delete.
+                    // Reached only when every copy above returned without throwing. A save method
+                    // that reports failure throws above, which stops this delete.
                     File.Delete(oldPath);
 
 
@@ -1003,8 +1008,9 @@ namespace ZenlaTro.Core
                         }
 
                     }
-                    // A new version row is inserted, not updated. The row read back first by the
-                    // query above is what decides the next run.
+                    // Old version rows are removed and a single row is written, so the query above
+                    // reads the new version on the next run.
+                    CreateCommand(@"DELETE FROM `DatabaseVersion`;").ExecuteNonQuery();
                     CreateCommand(@"INSERT INTO `DatabaseVersion` (
 	`VersionNumber`) VALUES (?);", 6).ExecuteNonQuery();
 
@@ -1460,7 +1466,7 @@ namespace ZenlaTro.Core
         /// <summary>
         /// Quarantine has no key, so saving the same failed audit twice stores two rows.
         /// </summary>
-        public void saveFailedAudit(string Date, string XML)
+        public bool saveFailedAudit(string Date, string XML)
         {
             while (!mut.WaitOne(1000)) { }
             LastLocked = "saveFailedAudit";
@@ -1469,11 +1475,11 @@ namespace ZenlaTro.Core
                 var newTable = CreateCommand(@"INSERT INTO `Quarantine` (
 	`Date`,
 	`Data`) VALUES (?, ?);",Date,XML).ExecuteNonQuery();
-                return;
+                return true;
             }
             catch (Exception e)
             {
-                return;
+                return false;
             }
             finally
             {

@@ -88,7 +88,7 @@ namespace ZenlaTro.Core
         List<SyncData> getAllAuditedWardAreaID();
 
         // Debug Failed
-        void saveFailedAudit(string Date, string XML);
+        bool saveFailedAudit(string Date, string XML);
 
         /// <summary>
         /// Failed audits are kept as a date string and their XML for debugging.
