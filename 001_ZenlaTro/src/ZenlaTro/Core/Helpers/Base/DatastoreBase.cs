@@ -163,6 +163,7 @@ namespace ZenlaTro.Core.Helpers.Base
                 {
                     Rollback();
                     saveErrorLog(string.Format("{0:d/M/yyyy HH:mm:ss}", DateTime.Now), ex.Message + " " + ex.StackTrace);
+                    return false;
                 }
             }
 
@@ -188,32 +189,36 @@ namespace ZenlaTro.Core.Helpers.Base
             {
                 System.Threading.Monitor.Enter(locker, ref lockTaken);
             }
-
-            // HardReplace skips change detection and ModifiedClient stamping, doing a plain
-            // update-or-insert.
-            if (HardReplace)
+            try
             {
-                savedValue = SaveSimple<T, TKey>(item);
+                // HardReplace skips change detection and ModifiedClient stamping, doing a plain
+                // update-or-insert.
+                if (HardReplace)
+                {
+                    savedValue = SaveSimple<T, TKey>(item);
+                }
+                else if (idType == typeof(int))
+                    savedValue = SaveItemIntKey<T, TKey>(item);
+                else if (idType == typeof(Guid))
+                    savedValue = SaveItemGuidKey<T, TKey>(item);
+                else if (idType == typeof(string))
+                    savedValue = SaveItemStringKey<T, TKey>(item);
+                else if (idType == typeof(double))
+                    savedValue = SaveItemDoubleKey<T, TKey>(item);
+                else if (idType == typeof(long))
+                    savedValue = SaveItemLongKey<T, TKey>(item);
+                else if (idType == typeof(short))
+                    savedValue = SaveItemShortKey<T, TKey>(item);
+                else
+                    throw new NotSupportedException("This type of primary key is not currently supported");
             }
-            else if (idType == typeof(int))
-                savedValue = SaveItemIntKey<T, TKey>(item);
-            else if (idType == typeof(Guid))
-                savedValue = SaveItemGuidKey<T, TKey>(item);
-            else if (idType == typeof(string))
-                savedValue = SaveItemStringKey<T, TKey>(item);
-            else if (idType == typeof(double))
-                savedValue = SaveItemDoubleKey<T, TKey>(item);
-            else if (idType == typeof(long))
-                savedValue = SaveItemLongKey<T, TKey>(item);
-            else if (idType == typeof(short))
-                savedValue = SaveItemShortKey<T, TKey>(item);
-            else
-                throw new NotSupportedException("This type of primary key is not currently supported");
-
-            // If a save throws, this release is skipped, so the lock stays held by this thread.
-            if (lockTaken)
+            finally
             {
-                System.Threading.Monitor.Exit(locker);
+                // The lock, if taken, is released even when a save throws.
+                if (lockTaken)
+                {
+                    System.Threading.Monitor.Exit(locker);
+                }
             }
             return savedValue;
         }
@@ -258,12 +263,12 @@ namespace ZenlaTro.Core.Helpers.Base
             }
             else
             {
-                // Insert returns the row count here, not the rowid, so this lookup finds the row
-                // whose rowid equals that count, for example rowid 1 after a single-row insert.
+                // Insert returns the row count here, not the rowid, so the lookup uses the last
+                // inserted rowid instead.
                 var result = Insert(item);
 
                 //get the newly inserted item
-                var itemID = CreateCommand($"SELECT Id FROM {typeof(T).Name} WHERE rowid = ?", result).ExecuteScalar<short>();
+                var itemID = CreateCommand($"SELECT Id FROM {typeof(T).Name} WHERE rowid = last_insert_rowid()").ExecuteScalar<short>();
 
                 return (TKey)(object)itemID;
             }
@@ -295,7 +300,7 @@ namespace ZenlaTro.Core.Helpers.Base
                 var result = Insert(item);
 
                 //get the newly inserted item
-                var itemID = CreateCommand($"SELECT Id FROM {typeof(T).Name} WHERE rowid = ?", result).ExecuteScalar<double>();
+                var itemID = CreateCommand($"SELECT Id FROM {typeof(T).Name} WHERE rowid = last_insert_rowid()").ExecuteScalar<double>();
 
                 return (TKey)(object)itemID;
             }
@@ -401,7 +406,7 @@ namespace ZenlaTro.Core.Helpers.Base
                 var result = Insert(item);
 
                 //get the newly inserted item
-                var itemID = CreateCommand($"SELECT Id FROM {typeof(T).Name} WHERE rowid = ?", result).ExecuteScalar<int>();
+                var itemID = CreateCommand($"SELECT Id FROM {typeof(T).Name} WHERE rowid = last_insert_rowid()").ExecuteScalar<int>();
 
                 return (TKey)(object)itemID;
             }
@@ -433,7 +438,7 @@ namespace ZenlaTro.Core.Helpers.Base
                 var result = Insert(item);
 
                 //get the newly inserted item
-                var itemID = CreateCommand($"SELECT Id FROM {typeof(T).Name} WHERE rowid = ?", result).ExecuteScalar<long>();
+                var itemID = CreateCommand($"SELECT Id FROM {typeof(T).Name} WHERE rowid = last_insert_rowid()").ExecuteScalar<long>();
 
                 return (TKey)(object)itemID;
             }
@@ -446,8 +451,8 @@ namespace ZenlaTro.Core.Helpers.Base
         /// <typeparam name="T">The 1st type parameter.</typeparam>
         public bool DeleteItems<T, TKey>(IEnumerable<T> items) where T : IDataEntity<TKey>, new()
         {
-            // All deletes share one transaction; a failure rolls back every one, but the method
-            // still returns true.
+            // All deletes share one transaction; a failure rolls back every one, and the method
+            // returns false.
             lock (locker)
             {
                 try
@@ -468,6 +473,7 @@ namespace ZenlaTro.Core.Helpers.Base
                 {
                     Rollback();
                     saveErrorLog(string.Format("{0:d/M/yyyy HH:mm:ss}", DateTime.Now), ex.Message + " " + ex.StackTrace);
+                    return false;
                 }
             }
 
