@@ -223,8 +223,8 @@ namespace ZenlaTro.Core
             return 0;
         }
         /// <summary>
-        /// With skipIsDomestic true, the IsDomestic flag and also the bEnabledCell check are
-        /// bypassed, so a disabled element can still score its full weight.
+        /// With skipIsDomestic true, the IsDomestic flag is bypassed; a disabled element still
+        /// scores 0.
         /// </summary>
         public double getDomesticActualScore(bool skipIsDomestic)
         {
@@ -233,7 +233,7 @@ namespace ZenlaTro.Core
                 return getDomesticActualScore();
             }
 
-            if (!bDomesticExpanted)
+            if (bEnabledCell && !bDomesticExpanted)
             {
                 return Convert.ToDouble(ScoreParams.Likehood) * Convert.ToDouble(ScoreParams.Severity);
             }
@@ -279,7 +279,7 @@ namespace ZenlaTro.Core
                 return getEstatesActualScore();
             }
 
-            if (!bEstatesExpanted)
+            if (bEnabledCell && !bEstatesExpanted)
             {
                 return Convert.ToDouble(ScoreParams.Likehood) * Convert.ToDouble(ScoreParams.Severity);
             }
@@ -322,7 +322,7 @@ namespace ZenlaTro.Core
                 return getNursingActualScore();
             }
 
-            if (!bNursingExpanted)
+            if (bEnabledCell && !bNursingExpanted)
             {
                 return Convert.ToDouble(ScoreParams.Likehood) * Convert.ToDouble(ScoreParams.Severity);
             }
@@ -367,7 +367,7 @@ namespace ZenlaTro.Core
             }
 
 
-            if (!bEnvironmentalExpanted)
+            if (bEnabledCell && !bEnvironmentalExpanted)
             {
                 return Convert.ToDouble(ScoreParams.Likehood) * Convert.ToDouble(ScoreParams.Severity);
             }
@@ -410,7 +410,7 @@ namespace ZenlaTro.Core
                 return getPortersActualScore();
             }
 
-            if (!bPortersExpanted)
+            if (bEnabledCell && !bPortersExpanted)
             {
                 return Convert.ToDouble(ScoreParams.Likehood) * Convert.ToDouble(ScoreParams.Severity);
             }
@@ -452,7 +452,7 @@ namespace ZenlaTro.Core
                 return getBedsActualScore();
             }
 
-            if (!bBedsExpanted)
+            if (bEnabledCell && !bBedsExpanted)
             {
                 return Convert.ToDouble(ScoreParams.Likehood) * Convert.ToDouble(ScoreParams.Severity);
             }
