@@ -49,7 +49,7 @@ namespace ZenlaTro.Core
 		{
 			// A null event or null Result clears any earlier response, so it never holds a stale
 			// registration.
-			if (e == null || e.Result == null)
+			if (e == null || e.Error != null || e.Cancelled || e.Result == null)
 			{
 				RegisterUserResponce = null;
 				return;
