@@ -103,6 +103,9 @@ namespace ZenlaTro.Core
 									catch (Exception ex)
 									{
 										DataManager.Instance.ReportInsights(ex);
+										curAudit = null;
+										hasFailed = true;
+										break;
 									}
 								}
 							}
