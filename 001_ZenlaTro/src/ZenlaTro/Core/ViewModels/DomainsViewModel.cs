@@ -37,6 +37,7 @@ namespace ZenlaTro.Core.ViewModels
                     // The audited-room count is per ward, not per domain, so every domain is
                     // compared against the same number.
                     int cDomainRoomAudited = AuditedRooms.Count();
+                    if (mQC == null || mQC.Questionnaires == null) continue;
                     int cDomainQuestionnaires = mQC.Questionnaires.Where(x => x.fkDomainId == SelectedDomain.pkDomainId).Count();
                     if (cDomainRoomAudited >= cDomainQuestionnaires)
                     {
