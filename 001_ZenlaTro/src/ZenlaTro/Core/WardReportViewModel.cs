@@ -1501,10 +1501,13 @@ namespace ZenlaTro.Core
                     sometext2 += "<td class=\"tg-031e\">{TITLE}</td>".Replace("{TITLE}", currentCellEnvironmental);
                     sometext2 += "<td class=\"tg-031e\">{TITLE}</td>".Replace("{TITLE}", currentCellPorters);
                 }
-                else if (!DBConstants.AppFlags.Contains(DBConstants.eCAMAppFlags.DomesticRectificationsOnly))
+                else if (!DBConstants.AppFlags.Contains(DBConstants.eCAMAppFlags.DomesticRectificationsOnly) && !DBConstants.AppFlags.Contains(DBConstants.eCAMAppFlags.NursingRectificationsOnly))
 				{
 					sometext2 += "<td class=\"tg-031e\">{TITLE}</td>".Replace("{TITLE}", currentCellEstates);
-					sometext2 += "<td class=\"tg-031e\">{TITLE}</td>".Replace("{TITLE}", currentCellNursing);
+					if (!DBConstants.AppFlags.Contains(DBConstants.eCAMAppFlags.HideNurcingRectifigations))
+					{
+						sometext2 += "<td class=\"tg-031e\">{TITLE}</td>".Replace("{TITLE}", currentCellNursing);
+					}
 
 					if (DBConstants.AppFlags.Contains(DBConstants.eCAMAppFlags.IncludeEnvironmentalRectifications))
 					{
