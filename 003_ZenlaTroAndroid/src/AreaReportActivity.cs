@@ -81,7 +81,7 @@ namespace ZenlaTro.Android
             File PicturesDirectory = new File(Environment.GetExternalStoragePublicDirectory(Environment.DirectoryPictures), "ZenlaTro");
             // Using the pictures folder as the base URL lets relative image paths in the report
             // HTML resolve to saved photos.
-            webView.LoadDataWithBaseURL(PicturesDirectory.AbsolutePath, HTML, "text/html", "UTF-8", "");
+            webView.LoadDataWithBaseURL("file://" + PicturesDirectory.AbsolutePath + "/", HTML, "text/html", "UTF-8", "");
         }
 
         public override void getInterfaceViews()
