@@ -529,7 +529,7 @@ namespace ZenlaTro.Android
             {
                 return $"{WardAreaRiskCategory.typeDescription} - {total} Areas ({totalCompletedAreas} of {total} minimum to be audited)";
             }
-            else if (maximumAreasCount.HasValue && actual_roundedRequirePercentage >= maximumAreasCount.Value - totalSkippedAreas)
+            else if (!maximumAreasCount.HasValue || actual_roundedRequirePercentage >= maximumAreasCount.Value - totalSkippedAreas)
             {
                 return $"{WardAreaRiskCategory.typeDescription} - {total} Areas ({totalCompletedAreas} of {actual_roundedRequirePercentage} minimum to be audited)";
             }
