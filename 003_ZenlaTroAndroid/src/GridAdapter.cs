@@ -116,6 +116,7 @@ namespace ZenlaTro.Android
             else
             {
                 layoutParam = new LinearLayout.LayoutParams(WIDTH_NORMAL_ITEM, ViewGroup.LayoutParams.WrapContent);
+                vh.imgArrow.Visibility = ViewStates.Visible;
             }
 
 
@@ -132,7 +133,7 @@ namespace ZenlaTro.Android
                     // The header row's measured height is stored and reused for the text views of
                     // the later rows. It relies on position 0 being bound before any other row;
                     // until then the default of 300 is used.
-                    vh.txtElement1.Measure(WIDTH_NORMAL_ITEM + 280, ViewGroup.LayoutParams.WrapContent);
+                    vh.txtElement1.Measure(View.MeasureSpec.MakeMeasureSpec(WIDTH_NORMAL_ITEM + 280, MeasureSpecMode.Exactly), View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified));
                     int height = vh.txtElement1.MeasuredHeight;
 
                     HEIGHT_TEXTVIEW = height;

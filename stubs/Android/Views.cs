@@ -13,6 +13,8 @@ namespace Android.Views
 {
     public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
 
+    public enum MeasureSpecMode { Unspecified = 0, Exactly = 1073741824, AtMost = -2147483648 }
+
     public enum ImportantForAutofill { Auto = 0, Yes = 1, No = 2, YesExcludeDescendants = 4, NoExcludeDescendants = 8 }
 
     [Flags]
@@ -79,10 +81,18 @@ namespace Android.Views
 
         public void SetBackgroundResource(int resid) => Background = resid == 0 ? null : new Drawable { ResourceId = resid };
 
+        /// <summary>A size and a mode packed into one int: the mode in the top two bits.</summary>
+        public static class MeasureSpec
+        {
+            const int ModeMask = 3 << 30;
+            public static int MakeMeasureSpec(int size, MeasureSpecMode mode) => (size & ~ModeMask) | ((int)mode & ModeMask);
+            public static int GetSize(int measureSpec) => measureSpec & ~ModeMask;
+        }
+
         public void Measure(int widthMeasureSpec, int heightMeasureSpec)
         {
-            MeasuredWidth = widthMeasureSpec;
-            MeasuredHeight = heightMeasureSpec;
+            MeasuredWidth = MeasureSpec.GetSize(widthMeasureSpec);
+            MeasuredHeight = MeasureSpec.GetSize(heightMeasureSpec);
         }
 
         public bool RequestFocus()
