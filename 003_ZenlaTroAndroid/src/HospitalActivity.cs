@@ -61,6 +61,7 @@ namespace ZenlaTro.Android
             if (!ViewModel.setHeaderPath()) // set up the header icon
             {
                 fullLoggout(true);
+                return;
             }
 
             _layoutManager = new LinearLayoutManager(this, LinearLayoutManager.Horizontal, false);
@@ -96,6 +97,7 @@ namespace ZenlaTro.Android
             // later resume.
             DataManager.Instance.mCache.BackToSynchronise = false;
 
+            DataManager.Instance.mSynchHelper.IsStatusChanged -= OnIsStatusChanged;
             DataManager.Instance.mSynchHelper.IsStatusChanged += OnIsStatusChanged;
         }
 
@@ -176,6 +178,7 @@ namespace ZenlaTro.Android
                 StartService(_intent);
 
                 BackToLogin();
+                return;
             }
 
                 AlertDialog.Builder alert = new AlertDialog.Builder(_Context);
