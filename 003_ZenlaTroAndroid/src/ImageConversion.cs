@@ -33,6 +33,8 @@ namespace ZenlaTro.Android
                 // Re-encoding at quality 40 shrinks the text sent on, whatever format the source
                 // file had.
                 bm.Compress(Bitmap.CompressFormat.Jpeg, 40, stream);
+                bm.Recycle();
+                bm.Dispose();
                 var byteArrayImage = stream.ToArray();
 
                 var result = Convert.ToBase64String(byteArrayImage);

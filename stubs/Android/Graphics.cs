@@ -105,6 +105,9 @@ namespace Android.Graphics
             return true;
         }
 
+        /// <summary>Frees the pixels; the bitmap is not to be drawn or read after this.</summary>
+        public void Recycle() => Image.Dispose();
+
         public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap(new SD.Bitmap(width, height, config.Format));
 
         public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height, Matrix m, bool filter)
