@@ -67,8 +67,9 @@ namespace ZenlaTro.Android.ListViewAdapters
 			holder.TitleTextView.Text = model.Title;
 
 			var data = (model.Container as ComplimentaryComments);
-			// Setting Text here fires TextChanged on any handler still attached from a previous
+			// The handler is detached first so setting Text cannot fire it for a previous
 			// bind.
+			holder.CommentsEditText.TextChanged -= CommentsEditText_TextChanged;
 			holder.CommentsEditText.Text = data.Comments;
 
 			// Each control carries its row index so one shared handler serves every row.
