@@ -152,7 +152,7 @@ namespace ZenlaTro.Android.ListViewAdapters
 				var ownerActivity = Controller as RoomQuestionnaireActivity;
 				ownerActivity.DiscardImage(itemId);
 
-				NotifyItemChanged(position);
+				NotifyItemRemoved(position);
 			}
 		}
 
