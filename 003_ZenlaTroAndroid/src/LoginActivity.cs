@@ -103,11 +103,10 @@ namespace ZenlaTro.Android
                     String packageName = PackageName;
                     PowerManager powerManager = (PowerManager)GetSystemService(Context.PowerService);
                     bool IsBatterOptimOpened = GetBooleanFromSharedPreferences("IsIgnoringBatteryOptimizations");
-                    // The settings screen is shown unless the OS reports the exemption and the
-                    // preference records that it was already requested. On first run the
-                    // preference is false, so the screen is shown once even when the exemption is
-                    // already held.
-                    if (!(powerManager.IsIgnoringBatteryOptimizations(packageName) && IsBatterOptimOpened))
+                    // The settings screen is shown unless the OS reports the exemption or the
+                    // preference records that it was already requested, so it is shown at most
+                    // once.
+                    if (!powerManager.IsIgnoringBatteryOptimizations(packageName) && !IsBatterOptimOpened)
                     {
                         intent.SetAction(global::Android.Provider.Settings.ActionRequestIgnoreBatteryOptimizations);
                         intent.SetData(global::Android.Net.Uri.Parse("package:" + packageName));
@@ -303,11 +302,9 @@ namespace ZenlaTro.Android
 
             ShowHUD("Authenticating, please wait...");
 
-            // The outer await completes once the inner async lambda reaches its first await, not
-            // when login finishes; StartNew returns a Task<Task> here. The HideHUD and IsBusy
-            // reset after it can therefore run while the lambda is still authenticating or
-            // downloading.
-            await Task.Factory.StartNew(async () =>
+            // Task.Run unwraps the async lambda, so the await completes only when login finishes
+            // and exceptions from the lambda reach this method.
+            await Task.Run(async () =>
             {
                 if (ViewModel.IsBusy)
                 {
@@ -393,9 +390,7 @@ namespace ZenlaTro.Android
                     }
                 }
             });
-            // Can run before the login lambda has finished, because only the outer task of
-            // StartNew is awaited. IsBusy may be cleared here while a download started by the
-            // lambda is still in progress.
+            // Runs once the login lambda has finished.
             HideHUD();
             ViewModel.IsBusy = false;
             return true;
@@ -1010,14 +1005,17 @@ namespace ZenlaTro.Android
                     ViewGroup rootView = thisActivity.FindViewById<ViewGroup>(global::Android.Resource.Id.Content);
                     View snackView = LayoutInflater.From(_Context).Inflate(Android.Resource.Layout.Warning, rootView, false);
 
-                    global::Android.Support.Design.Widget.Snackbar
-                            .Make(snackView, "Permissions required to use all features within the App.", Snackbar.LengthIndefinite)
-                            .SetAction("OK",
-                                       v =>
-                                       {
-                                           RequestPermissions(Permissions, 1);
-                                       })
-                            .Show(); // Don’t forget to show!
+                    RunOnUiThread(() =>
+                    {
+                        global::Android.Support.Design.Widget.Snackbar
+                                .Make(rootView, "Permissions required to use all features within the App.", Snackbar.LengthIndefinite)
+                                .SetAction("OK",
+                                           v =>
+                                           {
+                                               RequestPermissions(Permissions, 1);
+                                           })
+                                .Show(); // Don’t forget to show!
+                    });
 
                     return;
                 }

@@ -164,8 +164,9 @@ namespace Android.OS
 
     public class PowerManager : Java.Lang.Object
     {
-        // The device host grants the app its battery exemption, as it grants every permission.
-        public bool IsIgnoringBatteryOptimizations(string packageName) => true;
+        // A new install is not exempt, and nothing here grants the exemption (the settings screen's
+        // back declines it).
+        public bool IsIgnoringBatteryOptimizations(string packageName) => false;
         public WakeLock NewWakeLock(WakeLockFlags levelAndFlags, string tag) => new WakeLock { tag = "wake lock " + tag };
 
         public class WakeLock : Java.Lang.Object
