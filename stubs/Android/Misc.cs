@@ -218,9 +218,18 @@ namespace Android.Net.Wifi
         public class WifiLock : Java.Lang.Object
         {
             internal string tag;
-            public bool IsHeld { get; private set; }
-            public void Acquire() { IsHeld = true; Os.Hold(this, tag, true); }
-            public void Release() { IsHeld = false; Os.Hold(this, tag, false); }
+            bool referenceCounted = true;
+            int count;
+            public bool IsHeld => count > 0;
+            // A reference-counted lock (the default) is freed only by as many releases as acquires.
+            public void SetReferenceCounted(bool value) => referenceCounted = value;
+            public void Acquire() { count = referenceCounted ? count + 1 : 1; Os.Hold(this, tag, true); }
+            public void Release()
+            {
+                count = referenceCounted ? count - 1 : 0;
+                if (!IsHeld)
+                    Os.Hold(this, tag, false);
+            }
         }
     }
 }

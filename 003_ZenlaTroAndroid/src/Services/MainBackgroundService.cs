@@ -102,7 +102,11 @@ namespace ZenlaTro.Android.Services
             AquireWakeLock();
             InitService();
 
-            // A timer is created on every Start without disposing the previous one.
+            // A timer is created on every Start, replacing any previous one.
+            if (_pageTimer != null)
+            {
+                _pageTimer.Dispose();
+            }
             _pageTimer = new PCLTimer(InvokeTimerCallBack, AppConfigurations.SessionTimeoutInSeconds);
         }
 
@@ -220,6 +224,7 @@ namespace ZenlaTro.Android.Services
 
         void AquireWakeLock()
         {
+            ReleaseWakeLock();
             PowerManager pm = (PowerManager)GetSystemService(PowerService);
             wakeLock = pm.NewWakeLock(WakeLockFlags.Partial, "PartialWakeLockTag");
             wakeLock.Acquire();
@@ -236,12 +241,13 @@ namespace ZenlaTro.Android.Services
 
         void AquireWifiLock()
         {
-            // The lock object is created once and reused; each Acquire is paired with the Release
-            // in StopService.
+            // The lock object is created once and reused; it is not reference counted, so the
+            // Release in StopService frees it however often it was acquired.
             if (wifiLock == null)
             {
 #pragma warning disable CS0618 // Type or member is obsolete
                 wifiLock = wifiManager.CreateWifiLock(WifiMode.Full, "menupick_wifi_lock");
+                wifiLock.SetReferenceCounted(false);
 #pragma warning restore CS0618 // Type or member is obsolete
             }
             wifiLock.Acquire();
