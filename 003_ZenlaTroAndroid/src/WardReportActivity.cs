@@ -77,7 +77,12 @@ namespace ZenlaTro.Android
                 return;
             // Not awaited: OnCreate returns at once and the report fills in when the background
             // work and UI callback finish.
-            LoadWebViewData();
+            LoadWebViewData().ContinueWith(t => RunOnUiThread(() =>
+            {
+                ViewModel.IsBusy = false;
+                PopToRoot("Ops something went wrong, please contact support.");
+                HideHUD();
+            }), TaskContinuationOptions.OnlyOnFaulted);
         }
 
         public override void UpdateHeader()
@@ -121,15 +126,15 @@ namespace ZenlaTro.Android
 
 
                 ViewModel.LoadWardAreas();
-                // The tables are built only while HTML is empty, so a value left by a previous
-                // load is kept.
-                if (string.IsNullOrEmpty(HTML))
-                    HTML = ViewModel.getWardReportTables(getImagePaths(), TargetScore);
-
                 // Only fetched when SetupData left no report and this is not a preview; the UI
                 // code below reads AuditDate and AuditorName from it.
                 if (ViewModel.mReport == null && !ViewModel.PreviewMode)
                     ViewModel.mReport = DataManager.Instance.getWardReportByIDandAuditType(ViewModel.curWardID, ViewModel.AuditType, ViewModel.SlotId);
+
+                // The tables are built only while HTML is empty, so a value left by a previous
+                // load is kept.
+                if (string.IsNullOrEmpty(HTML))
+                    HTML = ViewModel.getWardReportTables(getImagePaths(), TargetScore);
             }
             );
 
@@ -145,9 +150,9 @@ namespace ZenlaTro.Android
                 }
 
                 // Looked up again because the TargetScore computed inside the task is local to
-                // that lambda; CurWard and TargetCat are dereferenced here without null checks.
-                var TargetCat = ViewModel.GetRiskCategory(CurWard.fkFunctionalRiskCategoryId);
-                decimal TargetScore = Convert.ToDecimal(TargetCat.TargetScore);
+                // that lambda; a missing ward or category gives a target score of 0.
+                var TargetCat = CurWard != null ? ViewModel.GetRiskCategory(CurWard.fkFunctionalRiskCategoryId) : null;
+                decimal TargetScore = TargetCat != null ? Convert.ToDecimal(TargetCat.TargetScore) : 0;
                 string TargetScoreString = String.Format("{0}%", TargetScore);
 
                 var StarRatingThreshold = DataManager.Instance.mDBManager.GetItems<StarRatingThreshold, long>();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json;
@@ -207,7 +208,9 @@ namespace ZenlaTro.Tests.App
             using (var app = LogIn("asmith", "Audit2024!", home =>
             {
                 using (var db = new DatabaseManager(Path.Combine(home, "ZenlaTro.db")))
-                    db.saveWardReport("1004", "audit", 1, JsonConvert.SerializeObject(new WardReport { kWardId = "1004", auditType = "audit", SlotId = 1 }));
+                    db.saveWardReport("1004", "audit", 1, JsonConvert.SerializeObject(new WardReport(
+                        new List<string> { "", "", "", "", "" }, "Alice Smith", DateTime.Today.ToString("dd MMM yyyy"), "9:05:07", "Role", new double[] { -1, -1, -1, -1, -1, -1 },
+                        new List<string> { "0", "0", "0", "0", "", "", "", "No", "No", "", "", "" }, "1004", null, null, "audit", null, null, "true", null, 1)));
             }))
             {
                 app.WaitFor("== ZoneActivity");
@@ -216,7 +219,9 @@ namespace ZenlaTro.Tests.App
                 string screen = app.Do("item my_recycler_view 1");
                 AssertItem(screen, "ImageView iconStatus @drawable/tick\\s+TextView itemTitle \"Theatre Recovery ");
                 app.Do("item my_recycler_view 0");
-                Assert.Contains("== WardReportActivity", app.WaitFor("== WardReportActivity"));
+                string report = app.WaitFor("Overall Score:");
+                Assert.Contains("== WardReportActivity", report);
+                Assert.Contains("AuditorName_TextView \"Auditor Name: Alice Smith\"", report);
             }
         }
 
