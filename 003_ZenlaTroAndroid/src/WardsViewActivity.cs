@@ -283,7 +283,15 @@ namespace ZenlaTro.Android
             if (tSourceNonScheduled != null) { tSourceNonScheduled.ItemClick += OnItemClick; }
             if (tSourceValidation != null) { tSourceValidation.ItemClick += OnItemClick; }
             //-----------------------------------------
-            _recyclerView.SetAdapter(tSource);
+            var checkedId = SegmentedGroupView.CheckedRadioButtonId;
+            if (checkedId == rbReAudits.Id)
+                _recyclerView.SetAdapter(tSourceReaudit);
+            else if (checkedId == rbNonScheduled.Id)
+                _recyclerView.SetAdapter(tSourceNonScheduled);
+            else if (rbValidations != null && checkedId == rbValidations.Id)
+                _recyclerView.SetAdapter(tSourceValidation);
+            else
+                _recyclerView.SetAdapter(tSource);
         }
 
         private ListItem GetSectionItem(string sectionName)
@@ -305,9 +313,12 @@ namespace ZenlaTro.Android
             var curAdapter = this._recyclerView.GetAdapter() as WardsListAdapter;
             var curItem = curAdapter.GetItemFromIndex(e);
 
-            // Placeholder rows return while ClickLock is still set.
+            // Placeholder rows release ClickLock and return.
             if (curItem.isInfoElement)
+            {
+                ClickLock = false;
                 return;
+            }
 
             // A completed ward opens its report read-only; any other opens its area audit.
             if (curItem.WardCompleted)

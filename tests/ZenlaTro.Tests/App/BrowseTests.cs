@@ -193,6 +193,9 @@ namespace ZenlaTro.Tests.App
                 app.WaitFor("== ZoneActivity");
                 app.Do("item my_recycler_view 2");
                 app.Do("item my_recycler_view 1");
+                // A tap on an empty tab's placeholder row does nothing, and later taps still work.
+                app.Do("click rbReAudits");
+                Assert.Contains("== WardsViewActivity", app.Do("item my_recycler_view 0"));
                 app.Do("click Validation");
                 string screen = app.Do("item my_recycler_view 0");
                 Assert.Contains("== AreasViewActivity", screen);
