@@ -57,9 +57,9 @@ namespace ZenlaTro.Android
 
             if (!ViewModel.setHeaderPath()) // set up the header icon
             {
-                // A forced logout goes straight back to login, but fullLoggout still goes on to
-                // show the confirmation dialog after it.
+                // A forced logout goes straight back to login without the confirmation dialog.
                 fullLoggout(true);
+                return;
             }
 
             // A horizontal layout manager makes each GridItem a column, so the grid scrolls
@@ -79,9 +79,15 @@ namespace ZenlaTro.Android
         protected override void OnResume()
         {
             base.OnResume();
-            // Subscribed in OnResume but only removed in OnDestroy, so each resume after a pause
-            // adds one more handler and the HUD is updated once for each.
+            // Subscribed in OnResume and removed in OnPause, so only one handler is attached
+            // while the screen is visible.
             DataManager.Instance.mSynchHelper.IsStatusChanged += OnIsStatusChanged;
+        }
+
+        protected override void OnPause()
+        {
+            DataManager.Instance.mSynchHelper.IsStatusChanged -= OnIsStatusChanged;
+            base.OnPause();
         }
 
         protected override void OnDestroy()
@@ -146,6 +152,7 @@ namespace ZenlaTro.Android
                 StartService(_intent);
 
                 BackToLogin();
+                return;
             }
 
             AlertDialog.Builder alert = new AlertDialog.Builder(_Context);
