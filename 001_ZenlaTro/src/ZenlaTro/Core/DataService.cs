@@ -1,66 +1,125 @@
 using System;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Xml.Serialization;
+
 
 namespace ZenlaTro.Core
 {
     /// <summary>
-    /// Row model for an audit due on a ward.
+    /// Wraps IHierarchy calls; most calls add the service's trust id and the current AppId.
     /// </summary>
-    public class WardsAuditDataType
+    public class DataService
     {
-        public DateTime DueDate;
-        public bool WardCompleted;
-        public string AuditTitle;
-        public Ward Ward;
-        public string AuditType;
-        public int SectionId { get; set; }
 
-        public bool isInfoElement { get; set; }
+        private IHierarchy mHierarchyService;
 
+        #region Properties
 
-        public int SlotId;
-        public DateTime SubmittedForDate { get; set; }
-        public string ForAudit { get; set; }
-        public string fkCompletedAuditId { get; set; }
+        private int AppId { get; set; }
 
+        #endregion
 
-        public WardsAuditDataType(DateTime inputDueDate, bool inputWardCompleted, string inputAuditTitle, Ward inputWard, string inputAuditType)
+        public DataService()
         {
-            DueDate = inputDueDate;
-            WardCompleted = inputWardCompleted;
-            AuditTitle = inputAuditTitle;
-
-            // The ward is deep-copied, so later edits to this row do not change the caller's Ward.
-            Ward = DataManager.Instance.DeepCopy(inputWard) as Ward;
-            AuditType = inputAuditType;
+            // Resolve throws if IHierarchy was not registered before this constructor runs.
+            mHierarchyService = ServiceContainer.Resolve<IHierarchy>();
+            AppId = AppConfigurations.AppID;
         }
 
+        public int getTrustID()
+        {
+            return mHierarchyService.getTrustID();
+        }
 
+        /// <summary>
+        /// The url argument is ignored; this re-resolves the registered IHierarchy, which is the
+        /// same Lazy instance as before.
+        /// </summary>
+        public void setNewURL(string url)
+        {
+            mHierarchyService = ServiceContainer.Resolve<IHierarchy>();
+        }
+
+        /// <summary>
+        /// Changes the application id for every later call made through this instance.
+        /// </summary>
+        public void SetAppId(int appId)
+        {
+            AppId = appId;
+        }
+        public ArrayOfBase64Binary GetDataCaptureCountsForTrust()
+        {
+            return mHierarchyService.GetDataCaptureCountsForTrust(mHierarchyService.getTrustID(), AppId);
+        }
+
+        public ArrayOfBase64Binary GetWardHierarchy()
+        {
+            return mHierarchyService.GetWardHierarchy(mHierarchyService.getTrustID(), AppId);
+        }
+
+        public ArrayOfBase64Binary GetUserHierarchy()
+        {
+            return mHierarchyService.GetUserHierarchy(AppId);
+        }
+
+        public ArrayOfBase64Binary GetTrustHierarchy()
+        {
+            return mHierarchyService.GetTrustHierarchy(mHierarchyService.getTrustID(), AppId);
+        }
+
+        public ArrayOfBase64Binary GetDataCaptureDetails()
+        {
+            // Argument order here is app id first, then trust id, unlike the other calls.
+            return mHierarchyService.GetDataCaptureDetails(AppId, mHierarchyService.getTrustID());
+        }
+
+        public ArrayOfBase64Binary GetRandomAreasForTrust()
+        {
+            return mHierarchyService.GetRandomAreasForTrust(mHierarchyService.getTrustID(), AppId);
+        }
+
+        public ArrayOfBase64Binary GetLastRandomAreasForTrust()
+        {
+            return mHierarchyService.GetLastRandomAreasForTrust(mHierarchyService.getTrustID(), AppId);
+        }
     }
 
     /// <summary>
-    /// A flat row joining ward, area, question and default-action fields.
+    /// A process-wide registry holding one lazily created instance per type.
     /// </summary>
-    public class WardsData
+    public static class ServiceContainer
     {
-        public string fkWardTypeId { get; set; }
-        public string pkWardId { get; set; }
-        public string wardName { get; set; }
-        public string areaName { get; set; }
-        public string fkAreaTypeId { get; set; }
-        public string pkWardAreaId { get; set; }
-        public string roomCode { get; set; }
+        private static readonly Dictionary<Type, Lazy<object>> services = new Dictionary<Type, Lazy<object>>();
 
-        public string AreaQuestion { get; set; }
-        public string active { get; set; }
+        /// <summary>
+        /// Registering a type again replaces the earlier entry; the factory runs on first Resolve,
+        /// not at registration.
+        /// </summary>
+        public static void Register<T>(Func<T> function)
+        {
+            services[typeof(T)] = new Lazy<object>(() => function());
+        }
 
-        public string likelihood { get; set; }
-        public string severity { get; set; }
+        public static T Resolve<T>()
+        {
+            return (T)Resolve(typeof(T));
+        }
 
-        public string ActionTitle { get; set; }
-        public string dueIn { get; set; }
-        public string fkActionTypeId { get; set; }
-        public string pkDefaultActionId { get; set; }
+        /// <summary>
+        /// Lookup is by the exact type, so resolving a base or interface type that was not itself
+        /// registered throws.
+        /// </summary>
+        public static object Resolve(Type type)
+        {
+            Lazy<object> service;
+            if (services.TryGetValue(type, out service))
+                return service.Value;
+
+            throw new Exception("Service not found!");
+        }
     }
+
+
 }
