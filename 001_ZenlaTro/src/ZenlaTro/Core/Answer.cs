@@ -216,8 +216,7 @@ namespace ZenlaTro.Core
 
 					if (boolItem)
 					{
-						string tmpstrComments = String.Empty;
-						tmpstrComments = curParams.strEstatesComments.FirstOrDefault() ?? String.Empty;
+						string tmpstrComments = curParams.strEstatesComments.FirstOrDefault() ?? String.Empty;
 
 						ActionList.Add(new AnswerAction(curParams.mEstatesData.pkDefaultActionId[i], curParams.mEstatesData.CheckBoxesNames[i], tmpstrComments, null, ActionType.Estate));
 

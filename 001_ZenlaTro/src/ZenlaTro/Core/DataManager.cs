@@ -1287,7 +1287,6 @@ namespace ZenlaTro.Core
                     break;
             }
 
-            exportList = new List<object>();
             exportList = retList;
         }
 
@@ -1525,8 +1524,7 @@ namespace ZenlaTro.Core
         /// </summary>
         public bool RemoveProblematicAudits()
         {
-            var auditedWardIDs = new List<SyncData>();
-            auditedWardIDs = mDBManager.getAllAuditedWardID();
+            var auditedWardIDs = mDBManager.getAllAuditedWardID();
             var auditedAreasArray = new List<List<AreaAudited>>();
             var reportsArray = new List<WardReport>();
 
@@ -1582,8 +1580,7 @@ namespace ZenlaTro.Core
 
         public string startSynch()
         {
-            List<SyncData> auditedWardIDs = new List<SyncData>();
-            auditedWardIDs = mDBManager.getAllAuditedWardID();
+            List<SyncData> auditedWardIDs = mDBManager.getAllAuditedWardID();
             List<List<AreaAudited>> auditedAreasArray = new List<List<AreaAudited>>();
             List<WardReport> reportsArray = new List<WardReport>();
 

@@ -58,7 +58,6 @@ namespace ZenlaTro.Core
 		public string StartUploadData(List<List<AreaAudited>> auditedRoomsList, List<WardReport> auditedWardsList)
 		{
 			bool allowFailedSync = false;
-            allowFailedSync = false;
 
             isSychronising = true;
             bool hasFailed = false;
