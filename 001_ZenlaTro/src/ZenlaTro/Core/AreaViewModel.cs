@@ -427,24 +427,24 @@ namespace ZenlaTro.Core
             {
                 MinimumRoomCount = ConfiguredMinimumRoomCount;
                 int skippedCount = Items.Count(x => x.fkWardAreaFunctionalRiskCategoryId == i && x.Status == AreaItem.ItemStatus.Skipped);
-                int completeedCount = Items.Count(x => x.fkWardAreaFunctionalRiskCategoryId == i);
+                int categoryAreaCount = Items.Count(x => x.fkWardAreaFunctionalRiskCategoryId == i);
                 int NoOfCompletedRooms = Items.Count(x => x.fkWardAreaFunctionalRiskCategoryId == i && x.Status == AreaItem.ItemStatus.Completed);
-                int SuffingCount = completeedCount - skippedCount;
+                int notSkippedCount = categoryAreaCount - skippedCount;
 
-                if (SuffingCount == 0)
+                if (notSkippedCount == 0)
                 {
                     continue;
                 }
 
-                double lMaxRoomsAllowedAudti = System.Math.Round(SuffingCount * RoomPerCent / 100.0);
+                double lMaxRoomsAllowedAudti = System.Math.Round(notSkippedCount * RoomPerCent / 100.0);
 
-                if (MinimumRoomCount.HasValue && completeedCount <= MinimumRoomCount.Value)
+                if (MinimumRoomCount.HasValue && categoryAreaCount <= MinimumRoomCount.Value)
                 {
-                    MinimumRoomCount = completeedCount;//If wardsize is smaller than Minimum Perform Tests , we make minmum audited tests as ward size
+                    MinimumRoomCount = categoryAreaCount;//If wardsize is smaller than Minimum Perform Tests , we make minmum audited tests as ward size
                 }
 
 
-                int RoomPossible = completeedCount - NoOfCompletedRooms - skippedCount;
+                int RoomPossible = categoryAreaCount - NoOfCompletedRooms - skippedCount;
                 double RoomRequired = lMaxRoomsAllowedAudti - NoOfCompletedRooms;
 
                 if (RoomRequired > RoomPossible)
@@ -453,7 +453,7 @@ namespace ZenlaTro.Core
                     lMaxRoomsAllowedAudti -= Rectify;
                 }
 
-                if (MinimumRoomCount.HasValue && completeedCount < MinimumRoomCount.Value)
+                if (MinimumRoomCount.HasValue && categoryAreaCount < MinimumRoomCount.Value)
                 {
                     var WardCategory = Items.First(x => x.fkWardAreaFunctionalRiskCategoryId == i);
 
