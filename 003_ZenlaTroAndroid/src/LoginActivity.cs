@@ -492,6 +492,7 @@ namespace ZenlaTro.Android
                 RunOnUiThread(() =>
                 {
                     HideHUD();
+                    ViewModel.IsBusy = false;
 
                     if (ret.Equals("Success"))
                     {
@@ -503,7 +504,6 @@ namespace ZenlaTro.Android
                         handleErrorMessage(ret, "Error while synchronizing data");
                     }
 
-                    ViewModel.IsBusy = false;
                     DataManager.Instance.saveErrorLog("Finished SynchData (LoginVC)");
                 });
             });

@@ -99,7 +99,7 @@ namespace ZenlaTro.Tests.App
             }
         }
 
-        static AppDataSynch LastDownloads(string home)
+        internal static AppDataSynch LastDownloads(string home)
         {
             using (var db = new DatabaseManager(Path.Combine(home, "ZenlaTro.db")))
                 return db.GetItem<AppDataSynch, int>(0);

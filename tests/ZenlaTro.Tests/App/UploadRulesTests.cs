@@ -6,6 +6,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZenlaTro.Core;
+using ZenlaTro.Core.Models;
 
 namespace ZenlaTro.Tests.App
 {
@@ -35,6 +36,8 @@ namespace ZenlaTro.Tests.App
                     var report = new WardReport { kWardId = ward, auditType = auditType, SlotId = 1, pkUserId = "1", AuditorName = "Alice Smith",
                         AuditDate = DateTime.Today.ToString("dd/MM/yyyy"), AuditTime = "10:00", ImagesNames = new List<string> { "", "", "", "", "" } };
                     db.saveWardReport(ward, auditType, 1, JsonConvert.SerializeObject(report));
+                    // An old complete download, so the one after "Synchronise Now" shows.
+                    db.SaveItem<AppDataSynch, int>(new AppDataSynch { Id = 0, LastSuccessfulSynch = DateTime.Now.AddDays(-10), LastSuccessfulMiniSynch = DateTime.Now.AddDays(-10) }, new ItemSaveConfigs { ShouldLock = true }, true);
                 }
             });
         }
@@ -75,6 +78,7 @@ namespace ZenlaTro.Tests.App
             }
             Assert.True(ServerHolds("audit1001"));
             Assert.Equal(0, Quarantined(app.Home, "1001"));
+            Assert.Equal(DateTime.Today, SessionTests.LastDownloads(app.Home).LastSuccessfulSynch.Value.Date);
         }
 
         [Fact]
