@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Newtonsoft.Json;
 using Xunit;
@@ -105,17 +106,19 @@ namespace ZenlaTro.Tests.App
                 return db.GetItem<AppDataSynch, int>(0);
         }
 
-        [Fact]
-        public void TheLoginScreenCountsTheAuditsToSynchroniseAndAsksToSendThemBeforeADownload()
+        [Theory]
+        [InlineData("1001 audit,1004 audit,2003 validation", "2 Audits , 0 ReAudits , 0 Non-Scheduled, 1 Validation")]
+        [InlineData("1001 reaudit,1004 nonScheduled", "0 Audits , 1 ReAudit , 1 Non-Scheduled, 0 Validations")]
+        public void TheLoginScreenCountsTheAuditsToSynchroniseAndAsksToSendThemBeforeADownload(string audits, string counts)
         {
             using (var app = BrowseTests.PreparedPhone(server, home =>
             {
                 using (var db = new DatabaseManager(Path.Combine(home, "ZenlaTro.db")))
-                    foreach (var audit in new[] { Tuple.Create("1001", "audit"), Tuple.Create("1004", "audit"), Tuple.Create("2003", "validation") })
-                        db.saveWardReport(audit.Item1, audit.Item2, 1, JsonConvert.SerializeObject(new WardReport { kWardId = audit.Item1, auditType = audit.Item2, SlotId = 1 }));
+                    foreach (var audit in audits.Split(',').Select(a => a.Split(' ')))
+                        db.saveWardReport(audit[0], audit[1], 1, JsonConvert.SerializeObject(new WardReport { kWardId = audit[0], auditType = audit[1], SlotId = 1 }));
             }))
             {
-                Assert.Contains("txtAuditsInfo \"Audits to synchronise: 2 Audits , 0 ReAudits , 0 Non-Scheduled, 1 Validation\"", app.Screen);
+                Assert.Contains("txtAuditsInfo \"Audits to synchronise: " + counts + "\"", app.Screen);
                 Assert.Contains("Please Synchronise audits before loading configuration data", app.Do("menu mnuResetHospital"));
                 Assert.DoesNotContain("== Dialog", app.Do("dialog Cancel"));
             }

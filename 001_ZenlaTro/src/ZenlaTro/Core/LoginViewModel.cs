@@ -183,8 +183,8 @@ namespace ZenlaTro.Core
 
         /// <summary>
         /// Returns the counts in the fixed order audit, reaudit, nonScheduled, validation.
-        /// Re-audits and non-scheduled audits are counted only when their Hide flag is set, the
-        /// opposite of getAuditSynchStatus.
+        /// Re-audits and non-scheduled audits are counted only when their Hide flag is not set, as
+        /// getAuditSynchStatus shows them.
         /// </summary>
         public List<int> getNotSynchAuditsCount()
         {
@@ -202,7 +202,7 @@ namespace ZenlaTro.Core
                     {
                         auditCount++;
                     }
-                    if (DBConstants.AppFlags.Contains(DBConstants.eCAMAppFlags.HideReaudits))
+                    if (!DBConstants.AppFlags.Contains(DBConstants.eCAMAppFlags.HideReaudits))
                     {
                         if (report.auditType == "reaudit")
                         {
@@ -210,7 +210,7 @@ namespace ZenlaTro.Core
                         }
 
                     }
-                    if (DBConstants.AppFlags.Contains(DBConstants.eCAMAppFlags.HideNonScheduled) && report.auditType == "nonScheduled")
+                    if (!DBConstants.AppFlags.Contains(DBConstants.eCAMAppFlags.HideNonScheduled) && report.auditType == "nonScheduled")
                     {
                         nonScheduledCount++;
                     }
