@@ -190,8 +190,8 @@ namespace ZenlaTro.Core
                 {
                     foreach (Zone tempZone in tempTrust.Zone)
                     {
-                        // The zone is matched by comparing zoneName with the trust id.
-                        if (tempZone.zoneName == DataManager.Instance.getTrustID())
+                        // The first zone whose fkTrustID is the trust id is the current zone.
+                        if (tempZone.fkTrustID == DataManager.Instance.getTrustID())
                         {
                             return tempZone;
                         }
