@@ -307,7 +307,8 @@ namespace ZenlaTro.Android
         }
         /// <summary>
         /// Builds the adapter once per audit and rebinds the same one to a recreated RecyclerView.
-        /// The start time is stamped only when nothing set it before.
+        /// The start time is stamped only when nothing set it before; a resumed audit then takes
+        /// the one it was saved with.
         /// </summary>
         void SetupAdapter()
         {
@@ -329,6 +330,8 @@ namespace ZenlaTro.Android
                 if (ViewModel.IsAuditSavedNoSubmited)
                 {
                     lstPrevious = ViewModel.LoadCellDataFromIncompleteAudit();
+                    if (lstPrevious.Any() && lstPrevious.First().auditStartTime != default(DateTime))
+                        auditStartTime = lstPrevious.First().auditStartTime;
                 }
 
                 _adapter = new QuestionnaireAdapter(lstQuestions, this, ViewModel.IsAuditSavedNoSubmited, lstPrevious);
@@ -397,6 +400,11 @@ namespace ZenlaTro.Android
             {
                 try
                 {
+                    // The start time is written onto the first cached cell before the save, so a
+                    // resumed audit can carry on with the original start time. This needs the
+                    // cache to hold at least one cell.
+                    DataManager.Instance.mCache.mCellsData.First().auditStartTime = auditStartTime;
+
                     bool success = ViewModel.SaveAuditIncomplete(null);
                     if (!success)
                     {
@@ -412,11 +420,6 @@ namespace ZenlaTro.Android
                 }
                 finally
                 {
-                    // The start time is written onto the first cached cell, so a resumed audit can
-                    // carry on with the original start time. This needs the cache to hold at least
-                    // one cell.
-                    DataManager.Instance.mCache.mCellsData.First().auditStartTime = auditStartTime;
-
                     // HideHUD and FinishActivity touch views, so they run on the UI thread.
                     // FinishActivity sits in a finally, so the screen always closes even if hiding
                     // the HUD throws.

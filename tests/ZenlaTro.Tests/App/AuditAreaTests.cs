@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
+using Newtonsoft.Json;
 using Xunit;
+using ZenlaTro.Core;
 
 namespace ZenlaTro.Tests.App
 {
@@ -189,8 +193,11 @@ namespace ZenlaTro.Tests.App
         public void AnAreaSavedForLaterResumesWithItsAnswers()
         {
             // Save for later is on only in the https builds; this sets it as they do.
-            using (var app = OpenAreas("ZenlaTro.Core.AppConfigurations.EnableSaveAuditForLater true"))
+            AppSession app;
+            DateTime opened, resumed;
+            using (app = OpenAreas("ZenlaTro.Core.AppConfigurations.EnableSaveAuditForLater true"))
             {
+                opened = DateTime.Now;
                 Assert.Contains("menu: up (home) | Skip Area | Save | Complete", app.Do("item my_recycler_view 1"));
                 app.Do("item my_recycler_view 0 DomesticButton");
                 app.Do("item DomesticActionsList 1 ActiveToggle");
@@ -199,6 +206,7 @@ namespace ZenlaTro.Tests.App
                 app.Do("menu Save");
                 string screen = app.WaitFor("== AreasViewActivity");
                 BrowseTests.AssertItem(screen, "iconStatus @drawable/icon_status_incomplete\\s+TextView itemTitle \"Recovery Bay 1 - TR-B1\"");
+                resumed = DateTime.Now;
                 screen = app.Do("item my_recycler_view 1");
                 Assert.Contains("DomesticButton \"Fail\"", screen);
                 Assert.Contains("CommentsBoxDomestic \"Dust under the bed\"", screen);
@@ -211,6 +219,12 @@ namespace ZenlaTro.Tests.App
                 string report = File.ReadAllText(html);
                 Assert.Contains("Floor</br></br><b>Housekeeping Rectifications</b></br>Deep clean the floor</br>Dust under the bed", report);
                 Assert.DoesNotContain("Patient bed", report);
+            }
+            // The completed area keeps the time it was first opened, not the time it was resumed.
+            using (var db = new DatabaseManager(Path.Combine(app.Home, "ZenlaTro.db")))
+            {
+                var cells = JsonConvert.DeserializeObject<List<RoomQuestionnaireParams>>(db.ExecuteScalar<string>("SELECT QuestionareDataJSON FROM AuditedQuestionnaires"));
+                Assert.InRange(cells.First().auditStartTime, opened, resumed);
             }
         }
 
