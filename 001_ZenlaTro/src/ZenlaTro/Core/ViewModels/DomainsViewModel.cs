@@ -34,10 +34,9 @@ namespace ZenlaTro.Core.ViewModels
                     // this throws.
                     int selectedWardPeriod = string.IsNullOrEmpty(SelectedWard.entryPeriod) ? -1 : int.Parse(SelectedWard.entryPeriod);
                     var AuditedRooms = DataManager.Instance.getAuditedRoomsForWardID(SelectedWard.pkWardId, "audit", selectedWardPeriod);
-                    // The audited-room count is per ward, not per domain, so every domain is
-                    // compared against the same number.
-                    int cDomainRoomAudited = AuditedRooms.Count();
                     if (mQC == null || mQC.Questionnaires == null) continue;
+                    // Only the ward's audited rooms that are questionnaires of this domain count.
+                    int cDomainRoomAudited = AuditedRooms.Count(r => mQC.Questionnaires.Any(x => x.fkDomainId == SelectedDomain.pkDomainId && x.pkQuestionnaireId.ToString() == r.WardAreaID));
                     int cDomainQuestionnaires = mQC.Questionnaires.Where(x => x.fkDomainId == SelectedDomain.pkDomainId).Count();
                     if (cDomainRoomAudited >= cDomainQuestionnaires)
                     {
