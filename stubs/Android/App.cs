@@ -256,7 +256,7 @@ namespace Android.App
         public const string CategoryService = "service";
         public NotificationDefaults Defaults { get; set; }
         public Android.Net.Uri Sound { get; set; }
-        internal string ContentTitle, ContentText;
+        internal string ContentTitle, ContentText, ChannelId;
     }
 
     [Flags]

@@ -444,8 +444,9 @@ namespace Android.Host
         public static IList<Activity> Activities { get { lock (Os.Stack) return Os.Stack.Where(a => !a.IsFinishing).ToList(); } }
         public static IList<Service> Services { get { lock (Os.Services) return Os.Services.Values.ToList(); } }
 
-        /// <summary>The status bar: the notification text of each service running in the foreground.</summary>
-        public static IList<string> Notifications => Services.Where(s => s.foreground != null).Select(s => s.foreground.ContentText).ToList();
+        /// <summary>The status bar: the notification text of each service running in the foreground, unless its channel blocks it (importance None).</summary>
+        public static IList<string> Notifications => Services.Where(s => s.foreground != null && !((NotificationManager)Os.GetSystemService(Context.NotificationService)).channels.Any(c => c.Id == s.foreground.ChannelId && c.Importance == NotificationImportance.None))
+            .Select(s => s.foreground.ContentText).ToList();
         public static IList<string> HeldLocks { get { lock (Os.HeldLocks) return Os.HeldLocks.Values.ToList(); } }
 
         public static IList<Dialog> Dialogs { get { lock (Os.Dialogs) return Os.Dialogs.ToList(); } }

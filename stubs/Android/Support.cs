@@ -244,7 +244,7 @@ namespace Android.Support.V4.App
             public Builder SetCategory(string category) => this;
             public Builder SetSmallIcon(int icon) => this;
             public Builder SetAutoCancel(bool autoCancel) => this;
-            public Builder SetChannelId(string channelId) => this;
+            public Builder SetChannelId(string channelId) { notification.ChannelId = channelId; return this; }
             public Builder SetLargeIcon(Bitmap icon) => this;
             public Notification Build() => notification;
         }

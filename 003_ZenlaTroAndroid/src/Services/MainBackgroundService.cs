@@ -207,7 +207,7 @@ namespace ZenlaTro.Android.Services
             // exist before StartForeground.
             if (Build.VERSION.SdkInt >= global::Android.OS.BuildVersionCodes.O)
             {
-                NotificationChannel chan = new NotificationChannel(NOTIFICATION_CHANNEL_ID, NOTIFICATION_CHANNEL_NAME, NotificationImportance.None);
+                NotificationChannel chan = new NotificationChannel(NOTIFICATION_CHANNEL_ID, NOTIFICATION_CHANNEL_NAME, NotificationImportance.High);
 
                 chan.EnableLights(true);
                 chan.EnableVibration(true);
