@@ -396,7 +396,7 @@ namespace ZenlaTro.Android
             return true;
         }
 
-        private void PushNextActivity()
+        private void PushNextActivity(bool ignoreCorruption = false)
         {
             //Save username to preference
             ISharedPreferences sharedPreferences = Application.Context.GetSharedPreferences("eCam", FileCreationMode.Private);
@@ -426,11 +426,14 @@ namespace ZenlaTro.Android
                 hasOne = true;
                 intent = new Intent(_Context, typeof(HospitalActivity));
                 bool b = ViewModel.setHeaderPathForZone();
-                if (!b)
+                if (!b && !ignoreCorruption)
                 {
                     // setHeaderPathForZone failing is treated as possible corruption, and the user
-                    // is offered a logout and redownload.
+                    // is offered a logout and redownload on this screen, which takes logins again;
+                    // Ignore carries on to the next screen.
                     fullLoggout();
+                    ClickLock = false;
+                    return;
                 }
             }
             List<Zone> zonesList = ViewModel.getZones();
@@ -693,6 +696,7 @@ namespace ZenlaTro.Android
 
             alert.SetNegativeButton("Ignore", (senderAlert, args) =>
             {
+                PushNextActivity(true);
             });
 
             Dialog dialog = alert.Create();

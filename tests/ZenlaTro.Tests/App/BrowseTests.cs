@@ -257,5 +257,29 @@ namespace ZenlaTro.Tests.App
                 Assert.Contains("Are you sure you want to Log-out?", app.Do("back"));
             }
         }
+
+        [Fact]
+        public void AOneZoneUserWithNoFirstNameIsOfferedARedownloadOnTheLoginScreen()
+        {
+            using (var app = LogIn("bjones", "Validate2024!", home =>
+            {
+                using (var db = new DatabaseManager(Path.Combine(home, "ZenlaTro.db")))
+                {
+                    var user = db.GetItemWithIndexedProperty<User, long>(new[] { "UserName" }, new object[] { "bjones" });
+                    var membership = JsonConvert.DeserializeObject<Membership>(user.MembershipJSON);
+                    membership.Profile.FirstName = "";
+                    user.MembershipJSON = JsonConvert.SerializeObject(membership);
+                    db.SaveItem<User, long>(user, new ItemSaveConfigs { ShouldLock = true });
+                }
+            }))
+            {
+                const string Prompt = "Possible data corruption detected";
+                Assert.Contains("== LoginActivity", app.WaitFor(Prompt));
+                app.Do("back");
+                LoginTests.Login(app, "bjones", "Validate2024!");
+                Assert.Contains("== LoginActivity", app.WaitFor(Prompt));
+                Assert.Contains("== HospitalActivity", app.Do("dialog Ignore"));
+            }
+        }
     }
 }
